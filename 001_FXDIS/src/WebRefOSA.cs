@@ -1,5 +1,6 @@
 namespace FXDIS
 {
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="FXDIS.wfDispatcher")]
     public interface wfDispatcher
     {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/ServerStatus", ReplyAction="http://tempuri.org/wfDispatcher/ServerStatusResponse")]
@@ -34,6 +35,7 @@ namespace FXDIS
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/FilterGateway", ReplyAction="http://tempuri.org/wfDispatcher/FilterGatewayResponse")]
         bool FilterGateway(int gType, string email);
 
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/AuthenticateGateway", ReplyAction="http://tempuri.org/wfDispatcher/AuthenticateGatewayResponse")]
         long AuthenticateGateway(int gType, string email);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/SendFax", ReplyAction="http://tempuri.org/wfDispatcher/SendFaxResponse")]
@@ -42,6 +44,7 @@ namespace FXDIS
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/SendMessage", ReplyAction="http://tempuri.org/wfDispatcher/SendMessageResponse")]
         string SendMessage(string userID, string senderName, string senderCompName, string subject, string note, string billingCode, string scheduleDate, int priority, bool isOnHold, bool mss, bool msf, bool useDefaultCP, string[] trackLabels, string[] trackValues, string[] recpName, string[] recpCompName, string[] recpAddress, bool[] recpRawFax, bool[] recpEmail, string[] recpNotifyAddr, bool[] recpIsRRFOn, bool[] recpIsRRSOn, string[] docNames, string[] docPaths, object[] docBytes, bool[] docIsMerges);
         
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/Send", ReplyAction="http://tempuri.org/wfDispatcher/SendResponse")]
         string Send(string userID, string senderName, string senderCompName, string subject, string note, string billingCode, int priority, string scheduleDate, bool isOnHold, bool mss, bool msf, bool useDefaultNotify, bool useDefaultCP, OBDocument[] documents, OBRecipient[] recipients, TrackRec[] trackings);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/SendEmail", ReplyAction="http://tempuri.org/wfDispatcher/SendEmailResponse")]

@@ -30,6 +30,12 @@ public partial class fxMainMenu : System.Web.UI.Page
             Sender s = Session["sender"] as Sender;
             txtSenderCompany.Text = s.SenderCompany;
             txtSenderName.Text = s.SenderName;
+            FXObject f = Session["faxObj"] as FXObject;
+            txtSubject.Text = f.MessageSubject;
+            txtNote.Text = f.MessageNote;
+            chkHold.Checked = f.IsOnHold;
+            ListItem p = ddlPriority.Items.FindByValue(f.Priority.ToString());
+            if (p != null) ddlPriority.SelectedValue = p.Value;
         }
     }
 

@@ -56,7 +56,7 @@ public class MfpSink : System.Web.Services.WebService
     }
 }
 
-public class OSAScan
+namespace OSAScan
 {
     public class PropName : CommonConst
     {

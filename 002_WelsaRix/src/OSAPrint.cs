@@ -16,7 +16,7 @@ using FXDIS;
 /// These are name and value strings used in print job settings. They must match the device's
 /// sys-name spelling exactly, including case.
 /// </summary>
-public class OSAPrint
+namespace OSAPrint
 {
     #region Print PropName and PropValue 定数
 

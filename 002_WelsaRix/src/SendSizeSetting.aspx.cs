@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections;
-using FXC.Licensing.LicenseProvider;
 
 public partial class SendSizeSetting : CommonOSA.BasePage
 {

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
-using FXC.Licensing.LicenseProvider;
 
 public partial class fxAddressBook : System.Web.UI.Page
 {

@@ -14,7 +14,6 @@ using System.Web.SessionState;
 using log4net;
 using log4net.Config;
 using CommonOSA;
-using FAXCOMEXLib;
 using FXAPI;
 using System.Data.SqlClient;
 using System.Web.Services.Protocols;

@@ -3,7 +3,6 @@ namespace WelsaRix.OSA40Ex
     using System;
     using System.Web.UI;
     using System.Web.UI.WebControls;
-    using SMS;
     using CommonOSA;
     using System.Web.UI.HtmlControls;
 
@@ -144,7 +143,7 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateFileFormatMonoList()
         {
-            string[] xps = this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
+            string[] xps = (string[])this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
 
             foreach (string strVal in xps)
             {
@@ -167,7 +166,7 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateFileFormatColorList()
         {
-            string[] xps = this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
+            string[] xps = (string[])this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
 
             foreach (string strVal in xps)
             {
@@ -214,7 +213,7 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateCompressionList()
         {
-            string[] compr = this.prop.GetPropList(OSAScan.PropName.COMPRESSION.value);
+            string[] compr = (string[])this.prop.GetPropList(OSAScan.PropName.COMPRESSION.value);
 
             foreach (string strVal in compr)
             {
@@ -264,7 +263,7 @@ namespace WelsaRix.OSA40Ex
         private void CreateCompressionRatioList()
         {
             ListItem listItem = new ListItem();
-            string[] compresionRatioList = this.prop.GetPropList(OSAScan.PropName.COMPRESSION_RATIO.value);
+            string[] compresionRatioList = (string[])this.prop.GetPropList(OSAScan.PropName.COMPRESSION_RATIO.value);
 
             // When the device gives no ratio list, this list stays empty and nothing is selected.
             if (compresionRatioList != null)

@@ -3,7 +3,6 @@ namespace WelsaRix.OSA40Ex
     using System;
     using System.Web.UI;
     using System.Web.SessionState;
-    using SMS;
     using OSAPrint;
     using CommonOSA;
 

@@ -7,7 +7,6 @@ namespace WelsaRix.OSA40Ex
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.SessionState;
-    using SMS;
     using OSAPrint;
     using CommonOSA;
 

@@ -8,7 +8,6 @@ namespace WelsaRix.OSA40Ex
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.SessionState;
-    using SMS;
     using CommonOSA;
     using Resources;
 
@@ -91,7 +90,7 @@ namespace WelsaRix.OSA40Ex
                 return;
             }
 
-            string[] list = this.prop.GetPropList(OSAScan.PropName.SPECIAL_MODE.value);
+            string[] list = (string[])this.prop.GetPropList(OSAScan.PropName.SPECIAL_MODE.value);
             // [0] throws if the device's special mode list has no "none" entry; that value is kept
             // as the fallback for an empty choice.
             this.strNoneVal = Array.FindAll<string>(list, delegate(string Value) { return (Value == "none"); })[0];
