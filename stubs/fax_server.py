@@ -163,10 +163,8 @@ def value(d, p):
     if not n:
         return None, p
     if t == 0x6F:
-        days, ticks = struct.unpack('<iI', b) if n == 8 else struct.unpack('<HH', b)
-        ticks = ticks * 300 if n == 8 else ticks * 18000
-        v = datetime.datetime(1900, 1, 1) + datetime.timedelta(days, ticks / 300)
-        return v.strftime('%Y-%m-%d %H:%M:%S'), p
+        days, ticks = struct.unpack('<iI', b)
+        return (datetime.datetime(1900, 1, 1) + datetime.timedelta(days, ticks / 300)).strftime('%Y-%m-%d %H:%M:%S'), p
     if t in (0x6A, 0x6C):
         v = int.from_bytes(b[1:], 'little') * (1 if b[0] else -1)
         return (v / 10 ** scale if scale else v), p

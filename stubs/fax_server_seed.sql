@@ -27,7 +27,7 @@ CREATE TABLE fxtb_Messages_Transacts (xMsgTransactID INTEGER PRIMARY KEY, xParen
   xDocumentID INT, xFaxDialString NVARCHAR, xIsNotifyTransaction BIT, xAttemptCount INT, xPageCount INT, xPageSent INT,
   xTransmitTime INT, xErrID INT, xErrInfo NVARCHAR, xRemoteCSID NVARCHAR, xSpeed NVARCHAR, xCallerID NVARCHAR);
 CREATE TABLE fxtb_Messages_Docs (xDocumentID INTEGER PRIMARY KEY, xMessageID BIGINT, xDocName NVARCHAR, xIsMerge BIT,
-  xDocType INT, xAttachSourcePath NVARCHAR);
+  xDocType NVARCHAR, xAttachSourcePath NVARCHAR);
 CREATE TABLE fxtb_Messages_Tracking (xMessageID BIGINT, xDisplayLabel NVARCHAR, xTrackValue NVARCHAR);
 CREATE TABLE fxtb_messages_barcodes (xMessageID BIGINT, xAppearInPage INT, xBarcodeValue NVARCHAR, xBarCodeType INT);
 CREATE TABLE fxtb_WF_Render (xSourceID INT, xErrorInfo NVARCHAR);
@@ -87,7 +87,7 @@ INSERT INTO fxtb_Messages_Transacts VALUES
    'ACME', 302, '5550201', 0, 3, 1, 0, 0, 5, 'No answer', '', '', '555-0100'),
   (3, NULL, 3003, 1, '2024-05-04 08:00:00', 0, '2024-05-04 08:02:00', 1, 'Jones Freight', 'Jack Jones', '555-0401', 2,
    'BOLT', 303, '5550401', 0, 1, 1, 1, 30, 0, NULL, '+1 555 0401', '9600', '555-0110');
-INSERT INTO fxtb_Messages_Docs VALUES (301, 3001, 'report.pdf', 0, 0, ''), (302, 3002, 'contract.pdf', 0, 0, ''),
-  (303, 3003, 'memo.pdf', 0, 0, '');
+INSERT INTO fxtb_Messages_Docs VALUES (301, 3001, 'report.pdf', 0, 'Doc', ''), (302, 3002, 'contract.pdf', 0, 'Doc', ''),
+  (303, 3003, 'memo.pdf', 0, 'Doc', '');
 INSERT INTO fxtb_Messages_Tracking VALUES (3001, 'TrackingKey', 'TRK-3001'), (3002, 'TrackingKey', 'TRK-3002');
 INSERT INTO fxtb_messages_barcodes VALUES (3001, 1, 'BC-3001-A', 1);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
-using Resources;
+using System.Resources;
 using Xunit;
 
 // The error pages, GetResourcesString and the application class's encoding, through the running application.
@@ -9,10 +9,7 @@ public class HostTests
 {
     static readonly HttpClient http = new HttpClient { BaseAddress = new System.Uri("http://127.0.0.1:8080/") };
 
-    static string Text(string key, string arg)
-    {
-        return string.Format(OSAStrings.ResourceManager.GetString(key), arg);
-    }
+    static readonly ResourceManager res = new ResourceManager("Resources.OSAStrings", typeof(ASP.global_asax).Assembly);
 
     [Theory]
     [InlineData("InitializationError.aspx?code=ACCESS_FOLDER&msg=/srv/a%26b", "ERR_ACCESS_FOLDER", "/srv/a&amp;b")]
@@ -24,7 +21,7 @@ public class HostTests
     public void ErrorPageShowsDetail(string url, string key, string arg)
     {
         string body = http.GetStringAsync(url).Result;
-        Assert.Contains("<p>" + (key == null ? arg : Text(key, arg)) + "</p>", body);
+        Assert.Contains("<p>" + (key == null ? arg : string.Format(res.GetString(key), arg)) + "</p>", body);
     }
 
     [Theory]
@@ -34,7 +31,7 @@ public class HostTests
     {
         var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "k", key }, { "code", "1<2" } });
         string body = http.PostAsync("GetResourcesString.aspx", form).Result.Content.ReadAsStringAsync().Result;
-        Assert.Equal(expected ?? OSAStrings.ResourceManager.GetString("ERR_" + key), body);
+        Assert.Equal(expected ?? res.GetString("ERR_" + key), body);
     }
 
     [Theory]
@@ -47,8 +44,8 @@ public class HostTests
         var req = new HttpRequestMessage(HttpMethod.Get, "InitializationError.aspx?msg=%E6%97%A5%E6%9C%AC");
         req.Headers.TryAddWithoutValidation("User-Agent", agent);
         req.Headers.TryAddWithoutValidation("Accept-Charset", charset);
-        HttpResponseMessage res = http.SendAsync(req).Result;
-        Assert.Equal(expected, res.Content.Headers.ContentType.CharSet.ToLowerInvariant());
-        Assert.Contains("<p>\u65E5\u672C</p>", Encoding.GetEncoding(expected).GetString(res.Content.ReadAsByteArrayAsync().Result));
+        HttpResponseMessage resp = http.SendAsync(req).Result;
+        Assert.Equal(expected, resp.Content.Headers.ContentType.CharSet.ToLowerInvariant());
+        Assert.Contains("<p>\u65E5\u672C</p>", Encoding.GetEncoding(expected).GetString(resp.Content.ReadAsByteArrayAsync().Result));
     }
 }

@@ -70,6 +70,7 @@ namespace ASP
             }
             
             Response.ContentEncoding = ResolveEncoding(strCharset);
+            Response.Charset = Response.ContentEncoding.WebName;
 	    }
 		#endregion Event methods 
 		

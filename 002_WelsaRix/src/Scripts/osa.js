@@ -8,3 +8,11 @@ function CallDevice(url) {
 function Arrived() {
     if (--pending == 0) document.forms[0].submit();
 }
+// one choice per group: marks the button, keeps its id in the hidden field
+function SelectedControl(id, group, hidden) {
+    var b = document.getElementById(group).getElementsByTagName('input');
+    for (var i = 0; i < b.length; i++) b[i].style.backgroundColor = '';
+    document.getElementById(id).style.backgroundColor = '#ffcc00';
+    document.getElementById(hidden).value = id;
+    return false;
+}
