@@ -19,10 +19,10 @@ function RetentionPasswordCheck() {
 function ChangeRetentionValue() { SelectFirst('id_div_group_filing', 'HiddenFiling'); }
 function ChangeFilingValue() {
     var b = $('id_div_group_filing').getElementsByTagName('input');
-    for (var i = 0; i < b.length; i++) if (!$('id_chk_retention').checked) b[i].style.backgroundColor = '';
+    for (var i = 0; i < b.length; i++) b[i].style.backgroundColor = $('id_chk_retention').checked && b[i].id == $('HiddenFiling').value ? '#ffcc00' : '';
 }
 </script></head>
-<body>
+<body onload="ChangePasswordValue();">
 <form id="filing_form" runat="server">
 <asp:Label ID="id_Label_Title" runat="server" /> <asp:Button ID="id_filing_ok" runat="server" Text="OK" OnClick="OkButton_Click" /><br />
 <asp:HiddenField ID="HiddenRetention" runat="server" /><asp:HiddenField ID="HiddenFiling" runat="server" />

@@ -13,7 +13,7 @@ function GetJobStatusCallback(a) {
     if (s == 'FINISHED') location.href = 'fxFaxOut.aspx';
     else if (s == 'QUEUED' || s == 'STARTED') setTimeout(Poll, 1000);
 }
-function CancelJobCallback(a) { Show(a.status || 'ERROR'); }
+function CancelJobCallback(a) { if (a.status) Show(a.status); }
 </script></head>
 <body onload="Poll();">
 <form id="form1" runat="server">

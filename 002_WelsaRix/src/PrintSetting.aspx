@@ -4,7 +4,7 @@
 <script type="text/javascript">
 function SaveCopies() {
     var c = document.getElementById('id_copies').value;
-    if (!/^\d+$/.test(c) || +c < <%= min %> || +c > <%= max %>) { alert('<%= Resources.OSAStrings.COPIES_ERROR_MESSAGE %>'); return false; }
+    if (!/^\d+$/.test(c) || +c < <%= min %> || +c > <%= max %>) { alert('<%= String.Format(Resources.OSAStrings.COPIES_ERROR_MESSAGE, min, max) %>'); return false; }
     var x = new XMLHttpRequest();
     x.open('POST', 'SetParameter.aspx', false);
     x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');

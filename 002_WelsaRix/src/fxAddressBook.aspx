@@ -1,4 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxAddressBook" %>
+<script runat="server">
+// Mono raises PageIndexChanged only for grids bound by DataSourceID; .NET raises it after every PageIndexChanging.
+void GridView1_Paging(object sender, GridViewPageEventArgs e) { GridView1_PageIndexChanging(sender, e); GridView1_PageIndexChanged(sender, e); }
+</script>
 <!DOCTYPE html>
 <html><head><title>Address Book</title><asp:Literal ID="activeStyleSheet" runat="server" /></head>
 <body><form id="form1" runat="server">
@@ -12,7 +16,7 @@
 <p><asp:Label ID="lblSearch" runat="server" Text="Search" /> <asp:TextBox ID="txtSearch" runat="server" />
 <asp:ImageButton ID="imgSearch" runat="server" ImageUrl="Images/blank.gif" AlternateText="Search" CausesValidation="false" OnClick="imgSearch_Click" /></p>
 <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" DataKeyNames="AddressID" AllowPaging="true" PageSize="5"
- OnPageIndexChanging="GridView1_PageIndexChanging" OnPageIndexChanged="GridView1_PageIndexChanged">
+ OnPageIndexChanging="GridView1_Paging">
 <Columns>
 <asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkSel" runat="server" /></ItemTemplate></asp:TemplateField>
 <asp:BoundField DataField="RecipientName" HeaderText="Name" />

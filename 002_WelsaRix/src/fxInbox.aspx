@@ -4,8 +4,9 @@
 <body>
 <form id="form1" runat="server">
 <asp:TextBox ID="txtSearch" runat="server" /><asp:ImageButton ID="imgSearch" runat="server" ImageUrl="Images/blank.gif" AlternateText="Search" OnClick="imgSearch_Click" />
+<%-- Mono raises no PageIndexChanged for a grid bound in code: PreRender rebinds the page --%>
 <asp:GridView ID="gvInbox" runat="server" AutoGenerateColumns="false" DataKeyNames="xMessageID" AllowPaging="true" PageSize="5"
- OnPageIndexChanging="gvInbox_PageIndexChanging" OnPageIndexChanged="gvInbox_PageIndexChanged" OnRowCommand="gvInbox_RowCommand">
+ OnPageIndexChanging="gvInbox_PageIndexChanging" OnPageIndexChanged="gvInbox_PageIndexChanged" OnRowCommand="gvInbox_RowCommand" OnPreRender="gvInbox_PageIndexChanged">
 <Columns>
 <asp:BoundField DataField="xMsgNo" HeaderText="No." />
 <asp:BoundField DataField="xCrDate" HeaderText="Date" />

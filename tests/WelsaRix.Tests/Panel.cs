@@ -5,6 +5,10 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using Xunit;
+
+// The tests share the stand-ins and one device session.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WelsaRix.Tests
 {
@@ -103,7 +107,7 @@ namespace WelsaRix.Tests
             foreach (Match m in Regex.Matches(Html, @"<textarea\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
                 Dictionary<string, string> a = Attributes(m.Groups[1].Value);
-                if (a.ContainsKey("name")) { f[a["name"]] = HttpUtility.HtmlDecode(m.Groups[2].Value); }
+                if (a.ContainsKey("name")) { f[a["name"]] = HttpUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, @"^\r?\n", "")); }
             }
             return f;
         }

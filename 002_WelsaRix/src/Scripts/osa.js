@@ -1,3 +1,4 @@
+// JSONP call to the device: the answer runs the callback named in the url
 var pending = 0;
 function CallDevice(url) {
     var s = document.createElement('script');
@@ -5,6 +6,7 @@ function CallDevice(url) {
     pending++;
     document.getElementsByTagName('head')[0].appendChild(s);
 }
+// a callback's answer is in: posts the form back once all calls have answered
 function Arrived() {
     if (--pending == 0) document.forms[0].submit();
 }
