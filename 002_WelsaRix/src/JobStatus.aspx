@@ -24,5 +24,6 @@ function CancelJobCallback(a) { if (a.status) Show(a.status); }
 <div id="CANCELED" style="display:none"><%= detailCanceled %></div>
 <div id="ERROR" style="display:none"><%= detailError %></div>
 <input type="button" value="Cancel" onclick="CallDevice('<%= requestCancelJobURL %>');" />
+<input type="button" value="Back" onclick="location.href = 'Main.aspx';" />
 </form>
 </body></html>

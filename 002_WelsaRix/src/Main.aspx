@@ -10,7 +10,7 @@ function SetPreview(v) {
 }
 function ExecuteJobCallback(a) {
     if (a.jobId) { document.getElementById('jid').value = a.jobId; document.getElementById('job').submit(); }
-    else alert(a.error);
+    else { alert(ErrorText(a.error)); document.getElementById('id_btn_start').disabled = false; }
 }
 </script></head>
 <body>

@@ -52,6 +52,8 @@ public partial class PrintDefault : BasePage
             // The hidden field carries the job-settable elements as JSON; they are merged into the
             // session before it is stored again.
             BaseHelper.JsonDeSerialize(JobSettableElements.Value, currentSession);
+            // The copies typed on the preview page become the job's copies.
+            new JobSettableProp(currentSession).SetPropValue(OSAPrint.PropName.COPIES, Session["copies"] as string);
             Helper.SetSession(Request, currentSession);
 
             currentSession.postScriptEnabled = PostScriptEnabled.Value;

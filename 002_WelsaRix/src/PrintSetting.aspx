@@ -14,7 +14,7 @@ function SaveCopies() {
 function Start() { if (SaveCopies()) { document.getElementById('id_btn_start').disabled = true; CallDevice('<%= requestExecuteJobURL %>'); } }
 function ExecuteJobCallback(a) {
     if (a.jobId) { document.getElementById('jid').value = a.jobId; document.getElementById('job').submit(); }
-    else { alert(a.error); document.getElementById('id_btn_start').disabled = false; }
+    else { alert(ErrorText(a.error)); document.getElementById('id_btn_start').disabled = false; }
 }
 </script></head>
 <body>

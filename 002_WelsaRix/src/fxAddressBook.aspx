@@ -4,7 +4,7 @@
 void GridView1_Paging(object sender, GridViewPageEventArgs e) { GridView1_PageIndexChanging(sender, e); GridView1_PageIndexChanged(sender, e); }
 </script>
 <!DOCTYPE html>
-<html><head><title>Address Book</title><asp:Literal ID="activeStyleSheet" runat="server" /></head>
+<html><head><title>Address Book</title><asp:Literal ID="activeStyleSheet" runat="server" /><link rel="stylesheet" type="text/css" href="VGA.css" /><script type="text/javascript" src="Scripts/osa.js"></script></head>
 <body><form id="form1" runat="server">
 <h1><asp:Image ID="hdr1" runat="server" ImageUrl="Images/blank.gif" /><asp:Label ID="Label4" runat="server" Text="WelsaRix Address Book" /></h1>
 <asp:Button ID="btnBack" runat="server" Text="Back" CausesValidation="false" OnClick="btnBack_Click" />

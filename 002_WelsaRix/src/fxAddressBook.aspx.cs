@@ -20,10 +20,9 @@ public partial class fxAddressBook : System.Web.UI.Page
     private List<FXRecipient> exchRecp = new List<FXRecipient>();
     private string UID = string.Empty;
     /// <summary>
-    /// Either "FX" or "EX". It is not kept in ViewState, so each postback starts at "FX" and the
-    /// Exchange branches test it only within the same request that set it.
+    /// Either "FX" or "EX", kept in ViewState so postbacks (search, paging, save) stay on the book shown.
     /// </summary>
-    private string _currentAB = "FX";//WelsaRix or Exchange
+    private string _currentAB { get { return (string)ViewState["AB"] ?? "FX"; } set { ViewState["AB"] = value; } }//WelsaRix or Exchange
     Log logger;
 
     protected void Page_Load(object sender, EventArgs e)

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxFaxOption" %>
 <!DOCTYPE html>
-<html><head><title>Fax Options</title></head>
+<html><head><title>Fax Options</title><link rel="stylesheet" type="text/css" href="VGA.css" /></head>
 <body><form id="form1" runat="server">
 <p>Billing code <asp:TextBox ID="txtBilling" runat="server" /></p>
 <p>Schedule <asp:TextBox ID="txtSchedule" runat="server" /> (yyyy/MM/dd HH:00:00)

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxInbox" %>
 <!DOCTYPE html>
-<html><head><title>Inbox</title><link rel="stylesheet" type="text/css" href="VGA.css" /></head>
+<html><head><title>Inbox</title><link rel="stylesheet" type="text/css" href="VGA.css" /><script type="text/javascript" src="Scripts/osa.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <asp:TextBox ID="txtSearch" runat="server" /><asp:ImageButton ID="imgSearch" runat="server" ImageUrl="Images/blank.gif" AlternateText="Search" OnClick="imgSearch_Click" />

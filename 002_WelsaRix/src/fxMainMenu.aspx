@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxMainMenu" %>
 <!DOCTYPE html>
-<html><head><title>Fax</title><asp:Literal ID="activeStyleSheet" runat="server" /></head>
+<html><head><title>Fax</title><asp:Literal ID="activeStyleSheet" runat="server" /><script type="text/javascript" src="Scripts/osa.js"></script></head>
 <body><form id="form1" runat="server">
 <p>Sender <asp:TextBox ID="txtSenderName" runat="server" /> Company <asp:TextBox ID="txtSenderCompany" runat="server" /></p>
 <p>Subject <asp:TextBox ID="txtSubject" runat="server" /></p>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxPreviewInbox" %>
 <!DOCTYPE html>
-<html><head><title>Preview</title><asp:Literal ID="activeStyleSheet" runat="server" /></head>
+<html><head><title>Preview</title><asp:Literal ID="activeStyleSheet" runat="server" /><script type="text/javascript" src="Scripts/osa.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <table>

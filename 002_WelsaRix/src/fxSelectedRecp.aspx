@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxSelectedRecp" %>
 <!DOCTYPE html>
-<html><head><title>Recipients</title></head>
+<html><head><title>Recipients</title><link rel="stylesheet" type="text/css" href="VGA.css" /></head>
 <body><form id="form1" runat="server">
 <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" DataKeyNames="AddressID" AllowPaging="true" OnPageIndexChanging="GridView1_PageIndexChanging">
 <Columns>

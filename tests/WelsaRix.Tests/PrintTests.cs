@@ -60,7 +60,7 @@ public class PrintTests
     static string Print(Panel p)
     {
         p.Get("fxPreviewInbox.aspx?MessageID=3001");
-        p.Submit("btnPrint");
+        p.Submit("btnPrint", new Dictionary<string, string> { { "txtCopies", "3" } });
         Assert.EndsWith("/PrintDefault.aspx", p.Url.AbsolutePath);
         string name = HttpUtility.ParseQueryString(p.Url.Query)["filename"];
         Dictionary<string, string> device = p.CallDevice();
@@ -136,6 +136,7 @@ public class PrintTests
         string name = Print(p);
         byte[] doc = new WebClient().DownloadData(Panel.AppUrl + "doc/" + name);
         Assert.Equal(Helper.CutFileName(name), Label(p, "id_Label_Guide"));
+        Assert.Contains("id=\"id_copies\" value=\"3\"", p.Html);
         Assert.Equal(new[] { "Auto", "Sort", "Simplex", "" }, new[] { "id_Label_Paper", "id_Label_Processing", "id_Label_Duplex_Dir", "id_Label_Retention" }.Select(l => Label(p, l)));
 
         Choose(p, "PaperSetting.aspx", "id_paper_ok", new Dictionary<string, string> { { "HiddenPaperSize", "id_papersize_2" } });

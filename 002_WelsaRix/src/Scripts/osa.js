@@ -18,3 +18,22 @@ function SelectedControl(id, group, hidden) {
     document.getElementById(hidden).value = id;
     return false;
 }
+// image buttons show the blank image: their alternate text goes beside them unless the page put a label there
+document.addEventListener('DOMContentLoaded', function () {
+    var b = document.querySelectorAll('input[type=image]');
+    for (var i = 0; i < b.length; i++) {
+        if (b[i].nextSibling && b[i].nextSibling.nodeName == 'LABEL') continue;
+        var l = document.createElement('label');
+        l.htmlFor = b[i].id;
+        l.appendChild(document.createTextNode(b[i].alt));
+        b[i].parentNode.insertBefore(l, b[i].nextSibling);
+    }
+});
+// the text of a device error key (as ExecuteJob answers it)
+function ErrorText(key) {
+    var x = new XMLHttpRequest();
+    x.open('POST', 'GetResourcesString.aspx', false);
+    x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+    x.send('key=' + encodeURIComponent(key) + '&code=' + encodeURIComponent(key));
+    return x.responseText;
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using WelsaRix.Tests;
+using Xunit;
+
+// Contacts from the mail server (Exchange) through the address book and the mail stand-in.
+public class MailTests
+{
+    const string Url = "http://127.0.0.1:8083/exchange/";
+
+    static Dictionary<string, string> F(params string[] kv)
+    {
+        Dictionary<string, string> d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) { d[kv[i]] = kv[i + 1]; }
+        return d;
+    }
+
+    [Fact]
+    public void ExchangeContactsAreListedSearchedAndAdded()
+    {
+        Panel p = new Panel();
+        p.Start();
+        p.Submit("btnSubmit", F("txtUN", "alice", "txtPwd", "alice123"));
+        p.Submit("imgAddRecp");
+        p.Submit("imgExchange");
+        Assert.Matches("(?s)Paula Price.*Pine Ltd.*555-0301.*Quinn Quade.*Rita Reyes", p.Html);
+        Assert.DoesNotContain("Carol Chen", p.Html);
+        p.Submit("imgSearch", F("txtSearch", "quill"));
+        Assert.Contains("Quinn Quade", p.Html);
+        Assert.DoesNotContain("Paula Price", p.Html);
+        p.Submit("btnSave", F("GridView1$ctl02$chkSel", "on"));
+        p.Submit("imgAddRecp");
+        p.Submit("btnViewRecp");
+        Assert.Matches("(?s)Quinn Quade.*555-0302", p.Html);
+    }
+
+    static string Names(List<FXRecipient> contacts)
+    {
+        return string.Join(", ", contacts.ConvertAll(c => c.RecipientName + "|" + c.RecipientCompany + "|" + c.RecipientFax));
+    }
+
+    /// <summary>One form login only: Exchange leaves the login answer open, which holds one of the two connections Mono allows.</summary>
+    [Fact]
+    public void WebDavGivesTheContactsWithAFaxByFormLoginOrBasic()
+    {
+        Exchange ex = new Exchange();
+        Assert.Equal("Paula Price|Pine Ltd|555-0301, Quinn Quade|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", true, Url, "CORP")));
+        Assert.Equal("Price Paula|Pine Ltd|555-0301, Quade Quinn|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", false, Url, "CORP")));
+        Assert.Throws<Exception>(() => ex.LoadExContacts("alice", "wrong", false, Url, "CORP"));
+    }
+}
