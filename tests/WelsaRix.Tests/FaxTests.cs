@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using WelsaRix.Tests;
+using static WelsaRix.Tests.Panel;
 using Xunit;
 
 // The fax pages (login, composing, options, cover page, address book, recipients, sending) through the panel and the
@@ -12,21 +12,6 @@ using Xunit;
 public class FaxTests
 {
     const string Db = "Data source=127.0.0.1;Initial Catalog=fxc;user id=t;password=t";
-
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        Dictionary<string, string> d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) { d[kv[i]] = kv[i + 1]; }
-        return d;
-    }
-
-    static Panel Login()
-    {
-        Panel p = new Panel();
-        p.Start();
-        p.Submit("btnSubmit", F("txtUN", "alice", "txtPwd", "alice123"));
-        return p;
-    }
 
     static object Scalar(string sql, long id, string n = "")
     {
@@ -52,7 +37,7 @@ public class FaxTests
             string job = Regex.Match(p.CallDevice()["ExecuteJobCallback"], "\"jobId\":\"([^\"]+)\"").Groups[1].Value;
             p.Post("JobStatus.aspx", F("jid", job));
             string status = Regex.Match(p.Html, @"https?://[^'""\s<>]*GetJobStatus[^'""\s<>]*").Value.Replace("&amp;", "&");
-            for (int i = 0; i < 60 && Regex.IsMatch(Panel.Jsonp(status), "QUEUED|STARTED"); i++) { Thread.Sleep(500); }
+            WaitForJob(status);
         }
         p.Get("fxFaxOut.aspx");
     }
@@ -87,7 +72,7 @@ public class FaxTests
     [Fact]
     public void ComposingKeepsFieldsAndNeedsARecipient()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("imgFaxOptions", F("txtSenderName", "A. Archer", "txtSubject", "Hello", "txtNote", "Note 1", "ddlPriority", "2", "chkHold", "on"));
         p.Submit("btnCancel");
         Dictionary<string, string> f = p.Fields();
@@ -101,7 +86,7 @@ public class FaxTests
     [Fact]
     public void FaxOptionsAreSavedAndRefuseABadEmail()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("imgFaxOptions");
         p.Submit("btnSave", F("txtEmailNotify", "bad@", "txtBilling", "B-1"));
         Assert.EndsWith("fxFaxOption.aspx", p.Url.AbsolutePath);
@@ -116,7 +101,7 @@ public class FaxTests
     [Fact]
     public void CoverPageIsChosenAndPreselected()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("imgCoverPages");
         Assert.Matches("(?s)Plain Cover.*Standard Cover.*Team Cover", p.Html);
         Assert.DoesNotContain("Bob Private Cover", p.Html);
@@ -130,7 +115,7 @@ public class FaxTests
     [Fact]
     public void AddressBookSearchesPagesAndAddsRecipients()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("imgAddRecp");
         Assert.Matches("(?s)Carol Chen.*Dan Dorsey.*Current Page: 1/3", p.Html);
         Assert.DoesNotContain("Mona Marsh", p.Html);
@@ -155,7 +140,7 @@ public class FaxTests
     [Fact]
     public void SelectedRecipientsAreListedAndRemoved()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("imgAddRecp");
         p.Submit("btnSave", F("GridView1$ctl02$chkSel", "on", "GridView1$ctl05$chkSel", "on"));
         p.Submit("imgAddRecp");
@@ -171,7 +156,7 @@ public class FaxTests
     [Fact]
     public void FaxIsSentWithCoverPageAndRecipients()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("imgCoverPages");
         p.Submit("btnSave", F("rbtCoverPage", "201"));
         p.Submit("imgAddRecp");
@@ -187,7 +172,7 @@ public class FaxTests
     [Fact]
     public void SendWithoutScannedFileShowsTheError()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Submit("btnContinue", F("txtFax", "555-7777"));
         Scan(p, false);
         Assert.Contains("Unable to create fax message. Info: Send Fax Error: Could not find file", p.Html);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WelsaRix.Tests;
+using static WelsaRix.Tests.Panel;
 using Xunit;
 
 // Contacts from the mail server (Exchange) through the address book and the mail stand-in.
@@ -8,19 +9,10 @@ public class MailTests
 {
     const string Url = "http://127.0.0.1:8083/exchange/";
 
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        Dictionary<string, string> d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) { d[kv[i]] = kv[i + 1]; }
-        return d;
-    }
-
     [Fact]
     public void ExchangeContactsAreListedSearchedAndAdded()
     {
-        Panel p = new Panel();
-        p.Start();
-        p.Submit("btnSubmit", F("txtUN", "alice", "txtPwd", "alice123"));
+        Panel p = new Panel().Login();
         p.Submit("imgAddRecp");
         p.Submit("imgExchange");
         Assert.Matches("(?s)Paula Price.*Pine Ltd.*555-0301.*Quinn Quade.*Rita Reyes", p.Html);

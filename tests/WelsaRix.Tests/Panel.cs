@@ -161,6 +161,34 @@ namespace WelsaRix.Tests
             }
         }
 
+        /// <summary>Form fields from name, value pairs.</summary>
+        public static Dictionary<string, string> F(params string[] kv)
+        {
+            Dictionary<string, string> d = new Dictionary<string, string>();
+            for (int i = 0; i < kv.Length; i += 2) { d[kv[i]] = kv[i + 1]; }
+            return d;
+        }
+
+        /// <summary>Polls a device job's status address while the job is queued or running; gives its last answer.</summary>
+        public static string WaitForJob(string statusUrl)
+        {
+            string status = Jsonp(statusUrl);
+            for (int i = 0; i < 60 && Regex.IsMatch(status, "QUEUED|STARTED"); i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                status = Jsonp(statusUrl);
+            }
+            return status;
+        }
+
+        /// <summary>Starts the device session and logs in with user name and password; the last page is then fxMainMenu.</summary>
+        public Panel Login(string user = "alice", string password = "alice123")
+        {
+            Start();
+            Submit("btnSubmit", F("txtUN", user, "txtPwd", password));
+            return this;
+        }
+
         /// <summary>Starts the device session as Default.aspx's script does; the last page is then the login page.</summary>
         public string Start()
         {

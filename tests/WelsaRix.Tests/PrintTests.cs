@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Web;
 using System.Web.Script.Serialization;
 using WelsaRix.Tests;
@@ -14,14 +13,6 @@ using Xunit;
 // Sent faxes: the inbox, the preview and printing a message on the MFP, through the panel and the stand-ins.
 public class PrintTests
 {
-    static Panel Login()
-    {
-        Panel p = new Panel();
-        p.Start();
-        p.Submit("btnSubmit", new Dictionary<string, string> { { "txtUN", "alice" }, { "txtPwd", "alice123" } });
-        return p;
-    }
-
     static string Value(Panel p, string name)
     {
         Dictionary<string, string> a = p.Tag("input", "name=\"" + Regex.Escape(name) + "\"");
@@ -83,7 +74,7 @@ public class PrintTests
     [Fact]
     public void InboxListsSearchesPagesAndOpensPreview()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         string sender = "Pager" + Guid.NewGuid().ToString("N").Substring(0, 8);
         for (int i = 0; i < 6; i++) { Send(sender); }
 
@@ -110,7 +101,7 @@ public class PrintTests
     [Fact]
     public void PreviewShowsMessageAndMovesWithinPageCount()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         p.Get("fxPreviewInbox.aspx?MessageID=3002");
         Assert.Equal("Failed - No answer", Value(p, "txtStatus"));
 
@@ -132,7 +123,7 @@ public class PrintTests
     [Fact]
     public void PrintSendsDownloadedMessageToDevice()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         string name = Print(p);
         byte[] doc = new WebClient().DownloadData(Panel.AppUrl + "doc/" + name);
         Assert.Equal(Helper.CutFileName(name), Label(p, "id_Label_Guide"));
@@ -145,8 +136,7 @@ public class PrintTests
         string job = new JavaScriptSerializer().Deserialize<Dictionary<string, string>>(Panel.Jsonp(execute))["jobId"];
         p.Post("JobPrintStatus.aspx", new Dictionary<string, string> { { "jid", job } });
         string status = DeviceUrl(p, "GetJobStatus");
-        for (int i = 0; i < 60 && Regex.IsMatch(Panel.Jsonp(status), "QUEUED|STARTED"); i++) { Thread.Sleep(500); }
-        Assert.Contains("\"FINISHED\"", Panel.Jsonp(status));
+        Assert.Contains("\"FINISHED\"", Panel.WaitForJob(status));
         Assert.Matches("id=\"FINISHED\"[^>]*><p>\\w+", p.Html);
 
         Dictionary<string, object> printed = new JavaScriptSerializer().Deserialize<List<Dictionary<string, object>>>(
@@ -160,7 +150,7 @@ public class PrintTests
     [Fact]
     public void ProcessingIsOneGroupOfCollateAndStaple()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         Print(p);
         string job = Choose(p, "ProcessingSetting.aspx", "id_processing_ok", new Dictionary<string, string> { { "HiddenCollate", "id_staple_1" } });
         Assert.Equal("Staple", Label(p, "id_Label_Processing"));
@@ -174,7 +164,7 @@ public class PrintTests
     [Fact]
     public void DuplexDirectionForcesDuplex()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         Print(p);
         string job = Choose(p, "DuplexSetting.aspx", "id_duplex_ok", new Dictionary<string, string> { { "HiddenDuplex", "id_duplex_dir_1" } });
         Assert.Equal("Tablet", Label(p, "id_Label_Duplex_Dir"));
@@ -189,7 +179,7 @@ public class PrintTests
     [Fact]
     public void FilingIsSavedOnlyWhileRetentionIsChecked()
     {
-        Panel p = Login();
+        Panel p = new Panel().Login();
         Print(p);
         Dictionary<string, string> choice = new Dictionary<string, string> { { "id_chk_retention", "on" }, { "HiddenRetention", "id_retention_2" }, { "HiddenFiling", "id_filing_1" } };
         string job = Choose(p, "FilingSetting.aspx", "id_filing_ok", choice);

@@ -151,8 +151,7 @@ public class ScanTests
         string jobId = p.CallDevice()["ExecuteJobCallback"].Split('"')[3];
         p.Post("JobStatus.aspx", new Dictionary<string, string> { { "jid", jobId } });
         string status = Regex.Match(p.Html, "'(http[^']*GetJobStatus[^']*)'").Groups[1].Value;
-        for (int i = 0; i < 60 && !Panel.Jsonp(status).Contains("FINISHED"); i++) { System.Threading.Thread.Sleep(500); }
-        Assert.Contains("\"FINISHED\"", Panel.Jsonp(status));
+        Assert.Contains("\"FINISHED\"", Panel.WaitForJob(status));
         Assert.Matches("<div id=\"FINISHED\"[^>]*><p>[^<]+</p></div>", p.Html);
 
         Dictionary<string, object> job = new JavaScriptSerializer().Deserialize<List<Dictionary<string, object>>>(new WebClient().DownloadString(Panel.PanelUrl + "_stub/jobs"))
