@@ -1,12 +1,15 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="fxInbox" %>
+<script runat="server">
+// Mono raises PageIndexChanged only for grids bound by DataSourceID; .NET raises it after every PageIndexChanging.
+void gvInbox_Paging(object sender, GridViewPageEventArgs e) { gvInbox_PageIndexChanging(sender, e); gvInbox_PageIndexChanged(sender, e); }
+</script>
 <!DOCTYPE html>
 <html><head><title>Inbox</title><link rel="stylesheet" type="text/css" href="VGA.css" /><script type="text/javascript" src="Scripts/osa.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <asp:TextBox ID="txtSearch" runat="server" /><asp:ImageButton ID="imgSearch" runat="server" ImageUrl="Images/blank.gif" AlternateText="Search" OnClick="imgSearch_Click" />
-<%-- Mono raises no PageIndexChanged for a grid bound in code: PreRender rebinds the page --%>
 <asp:GridView ID="gvInbox" runat="server" AutoGenerateColumns="false" DataKeyNames="xMessageID" AllowPaging="true" PageSize="5"
- OnPageIndexChanging="gvInbox_PageIndexChanging" OnPageIndexChanged="gvInbox_PageIndexChanged" OnRowCommand="gvInbox_RowCommand" OnPreRender="gvInbox_PageIndexChanged">
+ OnPageIndexChanging="gvInbox_Paging" OnRowCommand="gvInbox_RowCommand">
 <Columns>
 <asp:BoundField DataField="xMsgNo" HeaderText="No." />
 <asp:BoundField DataField="xCrDate" HeaderText="Date" />
