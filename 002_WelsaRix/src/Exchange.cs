@@ -98,6 +98,7 @@ public class Exchange
             requestStream.Write(data2, 0, data2.Length);
             requestStream.Close();
             response = (HttpWebResponse)request.GetResponse();
+            response.Close();
 
             //Get From contact folder
             request = (HttpWebRequest)HttpWebRequest.Create(webDAVContactsURI);

@@ -31,7 +31,6 @@ public class MailTests
         return string.Join(", ", contacts.ConvertAll(c => c.RecipientName + "|" + c.RecipientCompany + "|" + c.RecipientFax));
     }
 
-    /// <summary>One form login only: Exchange leaves the login answer open, which holds one of the two connections Mono allows.</summary>
     [Fact]
     public void WebDavGivesTheContactsWithAFaxByFormLoginOrBasic()
     {
@@ -39,5 +38,8 @@ public class MailTests
         Assert.Equal("Paula Price|Pine Ltd|555-0301, Quinn Quade|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", true, Url, "CORP")));
         Assert.Equal("Price Paula|Pine Ltd|555-0301, Quade Quinn|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", false, Url, "CORP")));
         Assert.Throws<Exception>(() => ex.LoadExContacts("alice", "wrong", false, Url, "CORP"));
+        // A refused form login sets no cookie, so the search is refused; a second good login must not wait on the first.
+        Assert.Throws<Exception>(() => ex.LoadExContacts("alice", "wrong", true, Url, "CORP"));
+        Assert.Equal(2, ex.LoadExContacts("alice", "alice123", true, Url, "CORP").Count);
     }
 }
