@@ -34,7 +34,7 @@ CREATE TABLE fxtb_WF_Render (xSourceID INT, xErrorInfo NVARCHAR);
 CREATE TABLE fxtb_WF_Render_Jobs (xSourceID BIGINT, xSourceTypeID INT, xErrorInfo NVARCHAR);
 
 INSERT INTO fxtb_Domains VALUES (1, 'CORP');
-INSERT INTO fxtb_Users VALUES (2001, 1, 'alice', 'alice123'), (2002, 1, 'bob', 'bob123');
+INSERT INTO fxtb_Users VALUES (2001, 1, 'alice', 'alice123'), (2002, 1, 'bob', 'bob123'), (1500, 1, 'svc', 'svc123');
 INSERT INTO fxtb_User_Cfg VALUES (2001, 'COMPANY.NAME', 'Acme Corp'), (2002, 'COMPANY.NAME', 'Bolt Ltd');
 INSERT INTO fxtb_Dictionary VALUES ('MsgType', 1, 'Fax'), ('TransactAs', 1, 'Recipient'), ('TransactAs', 2, 'Notify'),
   ('AddressType', 1, 'Email'), ('AddressType', 2, 'Fax'), ('AddressType', 9, 'Telephone'), ('AddressType', 10, 'Phone'),

@@ -7,12 +7,13 @@
 import base64, http.server, re, sys, urllib.parse, uuid
 from xml.sax.saxutils import escape
 
-USERS = {'alice': 'alice123', 'bob': 'bob123'}  # the fax server's seed users, domain CORP
+USERS = {'alice': 'alice123', 'bob': 'bob123', 'dave': 'd&v+1%'}  # the fax server's seed users and one of its own, domain CORP
 # given name, surname, company, fax, email
 CONTACTS = {'alice': [('Paula', 'Price', 'Pine Ltd', '555-0301', 'paula@pine.example'),
                       ('Quinn', 'Quade', 'Quill Inc', '555-0302', 'quinn@quill.example'),
                       ('Rita', 'Reyes', 'Reed Co', '', 'rita@reed.example')],
-            'bob': [('Sam', 'Stone', 'Slate AG', '555-0303', 'sam@slate.example')]}
+            'bob': [('Sam', 'Stone', 'Slate AG', '555-0303', 'sam@slate.example')],
+            'dave': [('Tina', 'Tate', 'Tate Inc', '555-0304', 'tina@tate.example')]}
 SESSIONS = {}  # login cookie -> user
 T = 'http://schemas.microsoft.com/exchange/services/2006/types'
 M = 'http://schemas.microsoft.com/exchange/services/2006/messages'

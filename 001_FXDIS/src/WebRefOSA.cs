@@ -56,10 +56,13 @@ namespace FXDIS
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/AutoSync", ReplyAction="http://tempuri.org/wfDispatcher/AutoSyncResponse")]
         void AutoSync(string id);
         
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/UploadAttBegin", ReplyAction="http://tempuri.org/wfDispatcher/UploadAttBeginResponse")]
         string UploadAttBegin(int fileSize);
         
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/UploadAttEnd", ReplyAction="http://tempuri.org/wfDispatcher/UploadAttEndResponse")]
         string UploadAttEnd();
         
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/wfDispatcher/UploadAtt", ReplyAction="http://tempuri.org/wfDispatcher/UploadAttResponse")]
         string UploadAtt(byte[] buffer, int length);
     }
 

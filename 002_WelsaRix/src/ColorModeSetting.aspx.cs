@@ -63,6 +63,11 @@ public partial class ColorModeSetting : CommonOSA.BasePage
 
     private void SaveData()
     {
+        if (currentSession == null)
+        {
+            return;
+        }
+
         Dictionary<String, String> callback = currentSession.GetControlValue(SESSION_COLOR_MODE);
         // A key that is not in the saved map throws.
         String colorModeProps = callback[HiddenColorMode.Value];

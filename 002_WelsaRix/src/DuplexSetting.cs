@@ -143,6 +143,11 @@ public class DuplexSetting : BasePage
     /// </summary>
     private void SaveData()
     {
+        if (currentSession == null)
+        {
+            return;
+        }
+
         Dictionary<string, string> tmpDict = currentSession.GetControlValue(SESSION_DUPLEX_MODE);
         if (tmpDict.ContainsKey(HiddenDuplex.Value))
         {

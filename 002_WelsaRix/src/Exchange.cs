@@ -92,7 +92,7 @@ public class Exchange
             request.Method = "POST";
             request.KeepAlive = false;
             request.ContentType = "application/x-www-form-urlencoded";
-            data2 = Encoding.UTF8.GetBytes(string.Format("destination={0}&username={1}\\{2}&password={3}", destinationlink, domain, username, password));
+            data2 = Encoding.UTF8.GetBytes(string.Format("destination={0}&username={1}&password={2}", Uri.EscapeDataString(destinationlink), Uri.EscapeDataString(domain + "\\" + username), Uri.EscapeDataString(password)));
             request.ContentLength = data2.Length;
             requestStream = request.GetRequestStream();
             requestStream.Write(data2, 0, data2.Length);
@@ -134,8 +134,9 @@ public class Exchange
         catch (Exception notProperlyConfigured)
         {
             // The rethrow keeps only the message and the inner exception. Callers see a plain
-            // Exception, not the original type.
+            // Exception, not the original type. A response already received is closed here.
             fl_error = true;
+            if (response != null) { response.Close(); }
             throw new Exception(notProperlyConfigured.Message, notProperlyConfigured.InnerException);
         }
         finally
@@ -210,8 +211,8 @@ public class Exchange
             rnodesPhoneNumber = rxmlDoc.GetElementsByTagName("d:facsimiletelephonenumber");
             rnodesCompany = rxmlDoc.GetElementsByTagName("d:o");
             rmsgs = GetContactXML(
-                rnodesLastName,
                 rnodesFirstName,
+                rnodesLastName,
                 rnodesPhoneNumber,
                 rnodesCompany);
             responseStream.Close();
@@ -222,6 +223,7 @@ public class Exchange
         catch (Exception notProperlyConfigured)
         {
             fl_error = true;
+            if (response != null) { response.Close(); }
             throw new Exception(notProperlyConfigured.Message, notProperlyConfigured.InnerException); 
         }
         finally

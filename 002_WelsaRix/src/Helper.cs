@@ -108,8 +108,8 @@ public class Helper : CommonOSA.BaseHelper
 
         // truncate length of the file name to allowed max length.
         JobSettableProp p = new JobSettableProp(currentSession);
-        // The limit stays "0" when the FileName property list has no maxLength entry. int.Parse
-        // throws on a non-numeric value.
+        // The limit stays "0", meaning no limit, when the FileName property list has no maxLength
+        // entry. int.Parse throws on a non-numeric value.
         string StrMaxLength = "0";
         foreach (GetJob.PropertyAppInfo propInfo in p.GetPropList("FileName"))
         {
@@ -125,7 +125,7 @@ public class Helper : CommonOSA.BaseHelper
 
         string strFileName = fInfo.Name;
         // With maxLength 8, "report2024.pdf" becomes "report20", so the extension can be cut off.
-        if (fInfo.Name.Length > int.Parse(StrMaxLength))
+        if (int.Parse(StrMaxLength) > 0 && fInfo.Name.Length > int.Parse(StrMaxLength))
             strFileName = fInfo.Name.Substring(0, int.Parse(StrMaxLength));
 
         CommonOSA.BaseHelper.SetPropertyValue(setJobElements, "FileName", strFileName);

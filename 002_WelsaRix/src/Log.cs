@@ -23,9 +23,9 @@ public class Log
     /// <param name="msg"></param>
     public void DebugLog(string msg)
     {
-        // The file is opened in append mode, created if absent, and closed before the method
-        // returns. Timestamps use local time in the current culture's format.
-        using (StreamWriter _testData = new StreamWriter(_serverLoc + "\\DebugLog.txt", true))
+        // The file is opened in append mode, created if absent, shared with other writers, and
+        // closed before the method returns. Timestamps use local time in the current culture's format.
+        using (StreamWriter _testData = new StreamWriter(new FileStream(_serverLoc + "\\DebugLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
         {
             _testData.WriteLine(string.Format("[{0}] - {1}", System.DateTime.Now.ToString(), msg));
         } // end of using    
@@ -38,7 +38,7 @@ public class Log
     /// <param name="msg"></param>
     public void SysLog(string msg)
     {
-        using (StreamWriter _testData = new StreamWriter(_serverLoc + "\\SysLog.txt", true))
+        using (StreamWriter _testData = new StreamWriter(new FileStream(_serverLoc + "\\SysLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
         {
             _testData.WriteLine(string.Format("[{0}] - {1}", System.DateTime.Now.ToString(), msg));
         } // end of using    

@@ -135,7 +135,7 @@ public class FilingSetting : BasePage, IRequiresSessionState {
         txtRetentionPassword.Attributes["istyle"] = "4";
 
         //文書保存が無効化されていたらパスワード入力を無効化する
-        txtRetentionPassword.Enabled = chkPassword.Checked;
+        txtRetentionPassword.Enabled = chkPassword.Checked || !String.IsNullOrEmpty(retPass);
 
         filing_form.Controls.Add(txtRetentionPassword);
 
@@ -219,6 +219,10 @@ public class FilingSetting : BasePage, IRequiresSessionState {
 	}
 
 	private void SaveData() {
+
+        if (currentSession == null) {
+            return;
+        }
 
         string propValue;
 

@@ -12,6 +12,8 @@ using CommonOSA;
 
 public class HttpScanReceiver : CommonOSA.BasePage, IRequiresSessionState {
 
+	private Exception saveError;
+
 	protected void Page_Load(object sender, EventArgs e) {
 
         System.Threading.Thread thr = new System.Threading.Thread(new ThreadStart(SavePostedDataThread));
@@ -22,6 +24,10 @@ public class HttpScanReceiver : CommonOSA.BasePage, IRequiresSessionState {
             Response.Write(" ");
             Response.Flush();
         }
+        // A save that failed on the worker thread fails this request, not the whole process.
+        if (saveError != null) {
+            throw new HttpException(500, saveError.Message, saveError);
+        }
 	}
 
 	private void SavePostedDataThread() {
@@ -29,9 +35,18 @@ public class HttpScanReceiver : CommonOSA.BasePage, IRequiresSessionState {
 
 		for (int i = 0; i < Request.Files.Count; ++i) {
 			HttpPostedFile file = Request.Files[i];
-			string fileName = System.IO.Path.GetFileName(file.FileName);
-			string path = Request.MapPath(REQUEST_VIRTUAL_DIR + fileName);
-			file.SaveAs(path);
+			// A backslash separates folders too, so no folder of the client's name is kept.
+			string fileName = System.IO.Path.GetFileName(file.FileName.Replace('\\', '/'));
+			try {
+				string path = Request.MapPath(REQUEST_VIRTUAL_DIR + fileName);
+				// Only a scanned document (PDF, TIFF, JPEG, XPS) is stored, and an existing one is kept.
+				if (Array.IndexOf(new[] { ".pdf", ".tif", ".jpg", ".xps" }, System.IO.Path.GetExtension(fileName).ToLowerInvariant()) < 0 || File.Exists(path)) {
+					continue;
+				}
+				file.SaveAs(path);
+			} catch (Exception ex) {
+				saveError = ex;
+			}
 		}
 	}
 }

@@ -95,6 +95,11 @@ public partial class OriginalSizeSetting : CommonOSA.BasePage, System.Web.Sessio
 
     private void SaveData()
     {
+        if (currentSession == null)
+        {
+            return;
+        }
+
         Dictionary<string, string> htOriginalSizes = currentSession.GetControlValue(SESSION_ORIGINAL_SIZE);
         // The indexer throws KeyNotFoundException when the hidden field holds no known button ID,
         // for example when nothing was pressed.

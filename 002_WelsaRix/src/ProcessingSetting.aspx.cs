@@ -161,6 +161,11 @@ public partial class ProcessingSetting : CommonOSA.BasePage, System.Web.SessionS
     }
     private void SaveData()
     {
+        if (currentSession == null)
+        {
+            return;
+        }
+
         // Collate設定を保存
         Dictionary<string, string> htCollates = currentSession.GetControlValue(SESSION_COLLATE);
         // Only one of the two lookups below can match, because the hidden field holds a single

@@ -65,6 +65,11 @@ public partial class ResolutionSetting : CommonOSA.BasePage
 
     private void SaveData()
     {
+        if (currentSession == null)
+        {
+            return;
+        }
+
         Dictionary<String, String> bc_resolution = currentSession.GetControlValue(SESSION_RESOLUTION);
 
         // HiddenResolution holds the key of the button pressed; a key missing from the saved map

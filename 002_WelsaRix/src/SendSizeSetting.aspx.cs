@@ -71,6 +71,11 @@ public partial class SendSizeSetting : CommonOSA.BasePage
     }
     private void SaveData()
     {
+        if (this.currentSession == null)
+        {
+            return;
+        }
+
         Dictionary<string, string> l_dictNw = this.currentSession.GetControlValue(SESSION_SEND_SIZE);
         // HiddenSendSize must hold a key that is in the stored dictionary. Otherwise the indexer
         // throws KeyNotFoundException.

@@ -212,6 +212,11 @@ public partial class SourceSetting : CommonOSA.BasePage, System.Web.SessionState
     }
     private void SaveData()
     {
+        if (currentSession == null)
+        {
+            return;
+        }
+
         // 両面設定に関する情報を保存
         Dictionary<string, string> htDuplexMode = currentSession.GetControlValue(SESSION_DUPLEX_MODE);
         if (htDuplexMode.ContainsKey(HiddenDuplex.Value))

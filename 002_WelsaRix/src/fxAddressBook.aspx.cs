@@ -113,6 +113,7 @@ public partial class fxAddressBook : System.Web.UI.Page
 
     protected void imgWelsarixAddress_Click(object sender, ImageClickEventArgs e)
     {
+        RememberOldValues();
         txtSearch.Text = string.Empty;
         // The search box is cleared first so the reload lists the whole address book, not the last
         // search result.
@@ -210,6 +211,8 @@ public partial class fxAddressBook : System.Web.UI.Page
             switchToExchange = true;
         }
 
+        // A new result is shown from its first page.
+        GridView1.PageIndex = 0;
         //switch to new exchange
         if (switchToExchange)
         {
@@ -222,9 +225,6 @@ public partial class fxAddressBook : System.Web.UI.Page
 
         RePopulateValues();
         RefreshPageNumber();
-        // The page index is reset after binding, so lblPage is written explicitly as page 1 of the
-        // new page count.
-        GridView1.PageIndex = 0;
         lblPage.Text = string.Format("Current Page: {0}/{1}", 1, GridView1.PageCount);
         Label4.Text = "Search Result";
     }
@@ -428,7 +428,7 @@ public partial class fxAddressBook : System.Web.UI.Page
                                 WHERE xUserID = @uid AND xIsSelfContact = 0 
                                 AND (xAddressTypeID = 2 
                                 OR xAddressTypeID = 9) ORDER BY xDisplayName";
-        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=DB_PASSWORD_PLACEHOLDER", Session["fxIP"].ToString());
+        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection sqlCon = new SqlConnection(cdn);
         SqlCommand sqlCmd = new SqlCommand(selectQuery, sqlCon);
         sqlCmd.Parameters.AddWithValue("@uid", uid);
@@ -481,7 +481,7 @@ public partial class fxAddressBook : System.Web.UI.Page
                                 WHERE xUserID = @uid AND xIsSelfContact = 0 
                                 AND (xAddressTypeID = 2 
                                 OR xAddressTypeID = 9) ORDER BY xDisplayName";
-        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=DB_PASSWORD_PLACEHOLDER", Session["fxIP"].ToString());
+        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection sqlCon = new SqlConnection(cdn);
         SqlCommand sqlCmd = new SqlCommand(selectQuery, sqlCon);
         sqlCmd.Parameters.AddWithValue("@uid", uid);
@@ -534,7 +534,7 @@ public partial class fxAddressBook : System.Web.UI.Page
                                     AND (xVisibilityID IN (2,3) OR (xVisibilityID = 1 AND xUserID = @uid))
                                     AND (xDisplayName like '%' + @search + '%' OR xDisplayAddress like '%' + @search + '%' OR xCompName like '%' + @search + '%')
                                     ORDER BY xDisplayName";
-        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=DB_PASSWORD_PLACEHOLDER", Session["fxIP"].ToString());
+        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection sqlCon = new SqlConnection(cdn);
         SqlCommand sqlCmd = new SqlCommand(selectQuery, sqlCon);
         sqlCmd.Parameters.AddWithValue("@uid", uid);
@@ -682,12 +682,11 @@ public partial class fxAddressBook : System.Web.UI.Page
 
     private void AddManualRecipient()
     {        
-        // Nothing is added unless Session["recipients"] already exists. The very first manual
-        // entry, made while that list is null, is dropped silently.
-        if (Page.IsValid == true && Session["recipients"] != null)
+        // Without a Session["recipients"] list the entry starts a new one.
+        if (Page.IsValid == true)
         {
             //add the manual input recp to recipients session
-            sendRecipients = Session["recipients"] as List<FXRecipient>;
+            sendRecipients = Session["recipients"] as List<FXRecipient> ?? sendRecipients;
             FXRecipient recp = new FXRecipient();
             recp.RecipientName = txtRecipientName.Text.Trim();
             recp.RecipientCompany = txtCompanyName.Text.Trim();

@@ -53,7 +53,12 @@ public partial class fxCoverPage : System.Web.UI.Page
             {
                 AttachDoc ad = new AttachDoc();
                 ad = Session["CP"] as AttachDoc;
-                rbtCoverPage.Items.FindByValue(ad.CoverPageID).Selected = true;
+                // A cover page no longer in the list leaves none selected.
+                ListItem item = rbtCoverPage.Items.FindByValue(ad.CoverPageID);
+                if (item != null)
+                {
+                    item.Selected = true;
+                }
             }
         }
     }
@@ -70,7 +75,7 @@ public partial class fxCoverPage : System.Web.UI.Page
         {
             string val = rbtCoverPage.SelectedItem.Value;
             AttachDoc newAttach = new AttachDoc();
-            coverpages = Session["cpList"] as List<AttachDoc>;
+            coverpages = Session["cpList"] as List<AttachDoc> ?? coverpages;
             foreach (AttachDoc cp in coverpages)
             {
                 if (cp.CoverPageID == val)
@@ -106,7 +111,7 @@ public partial class fxCoverPage : System.Web.UI.Page
                ORDER BY xDocName ";
 
 
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=YOUR_DB_PASSWORD", Session["fxIP"].ToString());
+        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@uid", uid);

@@ -33,12 +33,12 @@ public class fxFaxOut : System.Web.UI.Page
         lblMsgId.Text = string.Empty;
 
         // Sending runs only on the first GET, so a postback from the reset or cancel buttons does
-        // not send the fax again.
+        // not send the fax again; a reload shows the result kept from that send.
         if (!this.IsPostBack)
         {
             logger.DebugLog("call send fax");
             long msgId = 0;
-            string retVal = SendFax();
+            string retVal = Session["faxResult"] != null ? Session["faxResult"].ToString() : SendFax();
             // The service result counts as success only if it parses as a 64-bit number; any other
             // text, including the caught exception text, is shown as an error.
             if (Int64.TryParse(retVal, out msgId))

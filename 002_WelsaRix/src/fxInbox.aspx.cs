@@ -66,7 +66,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
 
         // Session["fxIP"] must be set, or ToString throws; it becomes the server name in the
         // connection string.
-        String connectMsgString = String.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=YOUR_DB_PASSWORD", Session["fxIP"].ToString());
+        String connectMsgString = String.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection conMsg = new SqlConnection(connectMsgString);
         SqlCommand cmdMsg = new SqlCommand(strSQLMsg, conMsg);
         cmdMsg.CommandTimeout = 120;
@@ -114,7 +114,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
             AND o.xIsDeleted = 0 
    AND (o.xMessageID  like '%' + @search + '%' OR m.xSenderName  like '%' + @search + '%') ORDER BY o.xUserMsgID DESC";
 
-        String connectMsgString = String.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=YOUR_DB_PASSWORD", Session["fxIP"].ToString());
+        String connectMsgString = String.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection conMsg = new SqlConnection(connectMsgString);
         SqlCommand cmdMsg = new SqlCommand(strSQLMsg, conMsg);
         cmdMsg.CommandTimeout = 120;
@@ -151,6 +151,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
         // The label shows page 1 because a fresh bind starts at the first page.
         if (Session["inboxDT"] != null)
         {
+            gvInbox.PageIndex = 0;
             DataBindGrid();
             lblPage.Text = String.Format("Current Page: {0}/{1}", "1", gvInbox.PageCount.ToString());
         }

@@ -14,7 +14,7 @@
 </table>
 <asp:Image ID="imgPreviewFax" runat="server" /><br />
 <asp:ImageButton ID="btnPrevious" runat="server" ImageUrl="Images/blank.gif" AlternateText="Previous" OnClick="btnPrevious_Click" />
-<asp:TextBox ID="txtCurrentpage" runat="server" ReadOnly="true" Width="30" /> / <asp:TextBox ID="txtPageCount" runat="server" ReadOnly="true" Width="30" />
+<asp:TextBox ID="txtCurrentpage" runat="server" ReadOnly="true" Width="30" /> / <asp:TextBox ID="txtPageCount" runat="server" ReadOnly="true" Width="30" Text="0" />
 <asp:ImageButton ID="btnPageNext" runat="server" ImageUrl="Images/blank.gif" AlternateText="Next" OnClick="btnPageNext_Click" />
 <asp:Label ID="lblPage" runat="server" /><br />
 Copies <asp:TextBox ID="txtCopies" runat="server" Text="1" Width="40" />

@@ -102,7 +102,7 @@ public partial class fxPreviewInbox : CommonOSA.BasePage
     private void GetBarcodeValue(string id)
     {
         string sqlstr = "SELECT xAppearInPage, xBarcodeValue, xBarCodeType from fxtb_messages_barcodes where xMessageID = @id";
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=YOUR_DB_PASSWORD", Session["fxIP"].ToString());
+        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@id", id);
@@ -167,7 +167,7 @@ FROM dbo.fxtb_Messages_Transacts t WITH (NOLOCK)
         LEFT JOIN dbo.fxtb_WF_Render_Jobs j WITH (NOLOCK) ON (m.xMessageID = j.xSourceID AND j.xSourceTypeID = 2) 
 WHERE t.xMessageID  = @id;"; 
 
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=YOUR_DB_PASSWORD", Session["fxIP"].ToString());
+        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@id", id);
@@ -219,11 +219,11 @@ WHERE t.xMessageID  = @id;";
                     case 27: stringstatus = "Deleted"; break;
                     case 28: stringstatus = "Unauthorized Destination"; break;
                 }
+                this.txtCrDate.Text = thereader["xCrDate"].ToString();
+                this.txtStatus.Text = stringstatus;
+                this.txtPageCount.Text = thereader["xInitPageCount"].ToString();
+                this.txtRemoteCSID.Text = thereader["xRemoteCSID"].ToString();
             }
-            this.txtCrDate.Text = thereader["xCrDate"].ToString();
-            this.txtStatus.Text = stringstatus;
-            this.txtPageCount.Text = thereader["xInitPageCount"].ToString();
-            this.txtRemoteCSID.Text = thereader["xRemoteCSID"].ToString();
             thereader.Close();
         }
         catch (Exception sqlException)
@@ -257,7 +257,7 @@ WHERE t.xMessageID  = @id;";
 									"					FROM dbo.fxtb_Messages m WITH (NOLOCK) \r\n"+
 									"					WHERE m.xMessageID = @id";
         
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id=fxc_admin;password=YOUR_DB_PASSWORD", Session["fxIP"].ToString());
+        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@id", id);
@@ -309,21 +309,21 @@ WHERE t.xMessageID  = @id;";
                 {
                     switch (reader.Name)
                     {
-                        case "Tracking": xTrackValue = reader.ReadElementContentAsString();
+                        case "Tracking": xTrackValue = reader.ReadString();
                             break;
-                        case "BarCodes": xBarCodes = reader.ReadElementContentAsString();
+                        case "BarCodes": xBarCodes = reader.ReadString();
                             break;
-                        case "MessageNo": xMsgNo = reader.ReadElementContentAsString();
+                        case "MessageNo": xMsgNo = reader.ReadString();
                             break;
-                        case "Subject": xSubject = reader.ReadElementContentAsString();
+                        case "Subject": xSubject = reader.ReadString();
                             break;
-                        case "CreatedDate": xCreatedDate = reader.ReadElementContentAsString();
+                        case "CreatedDate": xCreatedDate = reader.ReadString();
                             break;
-                        case "Status": xStatus = reader.ReadElementContentAsString();
+                        case "Status": xStatus = reader.ReadString();
                             break;
-                        case "PageCount": xPageCount = reader.ReadElementContentAsString();
+                        case "PageCount": xPageCount = reader.ReadString();
                             break;
-                        case "RemoteCSID": xRemoteID = reader.ReadElementContentAsString();
+                        case "RemoteCSID": xRemoteID = reader.ReadString();
                             break;
                     }
                 }

@@ -27,8 +27,8 @@ public partial class login : System.Web.UI.Page
         // The "SSOLoginWith" setting must exist, or ToString throws.
         ssoLoginWith = System.Configuration.ConfigurationManager.AppSettings["SSOLoginWith"].ToString().Trim();
         // Single sign-on runs only on the first request and only when the device supplied a login
-        // name.
-        if (!IsPostBack && !String.IsNullOrEmpty(current_session.SSOloginName))
+        // name; without a device session the form is shown.
+        if (!IsPostBack && current_session != null && !String.IsNullOrEmpty(current_session.SSOloginName))
         {
             username = current_session.SSOloginName;
             displayname = current_session.SSOdomainName;
@@ -143,7 +143,8 @@ public partial class login : System.Web.UI.Page
                                                    " LEFT JOIN dbo.fxtb_Contact_Addresses phone ON (c.xContactID = phone.xContactID AND phone.xAddressTypeID = 10 AND phone.xIsPrimary = 1)" +
                                            "WHERE c.xUserID = @uid AND c.xIsSelfContact = 1;";
 
-        string connectionString = "Data source=" + server + ";Initial Catalog=fxc;user id=fxc_admin;password=DB_PASSWORD_PLACEHOLDER";
+        string connectionString = "Data source=" + server + ";Initial Catalog=fxc;user id=" + System.Configuration.ConfigurationManager.AppSettings["DBUsername"]
+            + ";password=" + System.Configuration.ConfigurationManager.AppSettings["DBPassword"];
         System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connectionString);
         System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(queryString, myConnection);
         // The user id is passed as a parameter rather than joined into the SQL text.
@@ -235,6 +236,9 @@ public partial class login : System.Web.UI.Page
                 Session["ExDomain"] = System.Configuration.ConfigurationManager.AppSettings.Get("ExchangeDomain");
             }
 
+            // The sender and the fax object take the signed-on user's name, as a typed one would be.
+            txtUN.Text = username;
+
             // get login user info
             RetrieveUserInfo(login_id.ToString(), Session["fxIP"].ToString());
 
@@ -247,11 +251,15 @@ public partial class login : System.Web.UI.Page
             // redirect to main page after success login
             String url = String.Format("fxMainMenu.aspx");
             // Only ids above 2000 go to the main menu; ids from 1000 to 2000 return to the login
-            // page.
+            // page, which then shows its form instead of signing on again.
             if (login_id > 2000)
                 Response.Redirect(url);
             else
+            {
+                current_session.SSOloginName = null;
+                CommonOSA.BaseHelper.Save(Request);
                 Response.Redirect("login.aspx");
+            }
         }
         else
         {

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Net;
+using System.ServiceModel.Description;
 using System.Text.RegularExpressions;
 using WelsaRix.Tests;
 using static WelsaRix.Tests.Panel;
@@ -66,6 +68,14 @@ public class FaxTests
             finally { c.DownloadString(Panel.PanelUrl + "_stub/logout"); }
             Assert.EndsWith("fxMainMenu.aspx", p.Url.AbsolutePath);
             Assert.Equal("Bob Baker", p.Fields()["txtSenderName"]);
+
+            // An id from 1000 to 2000 does not sign on: the login page shows its form, once.
+            c.DownloadString(Panel.PanelUrl + "_stub/login?loginName=CORP%5Csvc&domainName=CORP&emailAddress=&employeeID=1500");
+            p = new Panel();
+            try { p.Start(); }
+            finally { c.DownloadString(Panel.PanelUrl + "_stub/logout"); }
+            Assert.EndsWith("login.aspx", p.Url.AbsolutePath, StringComparison.OrdinalIgnoreCase);
+            Assert.NotNull(p.Tag("input", "name=\"txtUN\""));
         }
     }
 
@@ -110,6 +120,15 @@ public class FaxTests
         p.Submit("btnSave", F("rbtCoverPage", "201"));
         p.Submit("imgCoverPages");
         Assert.Equal("201", p.Fields()["rbtCoverPage"]);
+
+        // A chosen cover page that is gone from the list leaves the list with none selected.
+        Scalar("INSERT INTO fxtb_Documents VALUES (@id, 2, 2001, 1, 1, @n, '', '.doc', 1)", 290, "Gone Cover");
+        p.Get("fxCoverPage.aspx");
+        p.Submit("btnSave", F("rbtCoverPage", "290"));
+        Scalar("DELETE FROM fxtb_Documents WHERE xDocumentID = @id", 290);
+        p.Submit("imgCoverPages");
+        Assert.Contains("Standard Cover", p.Html);
+        Assert.False(p.Fields().ContainsKey("rbtCoverPage"));
     }
 
     [Fact]
@@ -119,6 +138,9 @@ public class FaxTests
         p.Submit("imgAddRecp");
         Assert.Matches("(?s)Carol Chen.*Dan Dorsey.*Current Page: 1/3", p.Html);
         Assert.DoesNotContain("Mona Marsh", p.Html);
+        p.Submit(null, F("__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Page$3"));
+        p.Submit("imgSearch", F("txtSearch", ""));
+        Assert.Matches("(?s)Carol Chen.*Current Page: 1/3", p.Html);
         p.Submit("imgSearch", F("txtSearch", "Klein"));
         Assert.Contains("Kate Klein", p.Html);
         Assert.DoesNotContain("Carol Chen", p.Html);
@@ -135,6 +157,36 @@ public class FaxTests
         p.Submit("imgAddRecp");
         p.Submit("btnViewRecp");
         Assert.Matches("(?s)Zed.*Carol Chen.*Leo Lang.*5550404", p.Html);
+    }
+
+    /// <summary>Posts the given page again after Exit has cleared the session, as a page left open on the panel does.</summary>
+    static void AfterExit(Panel p, string button, Dictionary<string, string> changes)
+    {
+        string html = p.Html;
+        Uri url = p.Url;
+        p.Get("fxMainMenu.aspx");
+        p.Submit("btnExit");
+        p.Html = html;
+        p.Url = url;
+        p.Submit(button, changes);
+    }
+
+    [Fact]
+    public void RecipientIsKeptOrRemovedAfterTheSessionIsCleared()
+    {
+        Panel p = new Panel().Login();
+        p.Submit("imgAddRecp");
+        p.Submit("imgManualEntry");
+        AfterExit(p, "btnAddManualRecipient", F("txtRecipientName", "Zed", "txtFax", "555-7777"));
+        Assert.Contains("Recipient : Zed being added succesfully", p.Html);
+
+        p = new Panel().Login();
+        p.Submit("imgAddRecp");
+        p.Submit("btnSave", F("GridView1$ctl02$chkSel", "on"));
+        p.Submit("imgAddRecp");
+        p.Submit("btnViewRecp");
+        AfterExit(p, "btnRemove", F("GridView1$ctl02$chkSel", "on"));
+        Assert.EndsWith("fxMainMenu.aspx", p.Url.AbsolutePath);
     }
 
     [Fact]
@@ -167,6 +219,9 @@ public class FaxTests
         Assert.Equal("Sent by test", Scalar("SELECT xSubject FROM fxtb_Messages WHERE xMessageID = @id", id));
         Assert.Equal("555-0201", Scalar("SELECT xMsgDisplayAddr FROM fxtb_Messages_Transacts WHERE xMessageID = @id", id));
         Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM fxtb_Messages_Docs WHERE xMessageID = @id", id)));
+        // A reload shows the fax sent and sends nothing again.
+        p.Get("fxFaxOut.aspx");
+        Assert.Contains("Message ID: " + id, p.Html);
     }
 
     [Fact]
@@ -176,6 +231,13 @@ public class FaxTests
         p.Submit("btnContinue", F("txtFax", "555-7777"));
         Scan(p, false);
         Assert.Contains("Unable to create fax message. Info: Send Fax Error: Could not find file", p.Html);
+    }
+
+    [Fact]
+    public void DispatcherContractHasEveryCalledAndUploadOperation()
+    {
+        ContractDescription contract = ContractDescription.GetContract(typeof(FXDIS.wfDispatcher));
+        Assert.Empty(new[] { "AuthenticateGateway", "Send", "UploadAttBegin", "UploadAtt", "UploadAttEnd" }.Where(o => contract.Operations.Find(o) == null));
     }
 
     /// <summary>Runs in a domain of its own: once System.Web is loaded, Mono reads WCF client settings from web configuration.</summary>

@@ -48,4 +48,18 @@ public class HostTests
         Assert.Equal(expected, resp.Content.Headers.ContentType.CharSet.ToLowerInvariant());
         Assert.Contains("<p>\u65E5\u672C</p>", Encoding.GetEncoding(expected).GetString(resp.Content.ReadAsByteArrayAsync().Result));
     }
+
+    [Fact]
+    public void PagesWithoutDeviceSessionDoNotFail()
+    {
+        // Straight to the application, so no device id and no device session.
+        WelsaRix.Tests.Panel p = new WelsaRix.Tests.Panel { Url = new System.Uri(WelsaRix.Tests.Panel.AppUrl) };
+        p.Get("login.aspx");
+        Assert.NotNull(p.Tag("input", "name=\"txtUN\""));
+        p.Post("JobPrintStatus.aspx", WelsaRix.Tests.Panel.F("jid", "1"));
+        Assert.Contains("GetJobStatusCallback", p.Html);
+        p.Get("SpModeSetting.aspx");
+        p.Submit(System.Text.RegularExpressions.Regex.Match(p.Html, "name=\"(\\w+)\" value=\"OK\"").Groups[1].Value);
+        Assert.EndsWith("/Main.aspx", p.Url.AbsolutePath);
+    }
 }

@@ -36,7 +36,8 @@ public class MailTests
     {
         Exchange ex = new Exchange();
         Assert.Equal("Paula Price|Pine Ltd|555-0301, Quinn Quade|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", true, Url, "CORP")));
-        Assert.Equal("Price Paula|Pine Ltd|555-0301, Quade Quinn|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", false, Url, "CORP")));
+        Assert.Equal("Paula Price|Pine Ltd|555-0301, Quinn Quade|Quill Inc|555-0302", Names(ex.LoadExContacts("alice", "alice123", false, Url, "CORP")));
+        Assert.Equal("Tina Tate|Tate Inc|555-0304", Names(ex.LoadExContacts("dave", "d&v+1%", true, Url, "CORP")));
         Assert.Throws<Exception>(() => ex.LoadExContacts("alice", "wrong", false, Url, "CORP"));
         // A refused form login sets no cookie, so the search is refused; a second good login must not wait on the first.
         Assert.Throws<Exception>(() => ex.LoadExContacts("alice", "wrong", true, Url, "CORP"));

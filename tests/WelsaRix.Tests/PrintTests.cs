@@ -104,6 +104,9 @@ public class PrintTests
         Panel p = new Panel().Login();
         p.Get("fxPreviewInbox.aspx?MessageID=3002");
         Assert.Equal("Failed - No answer", Value(p, "txtStatus"));
+        // A message with no rows shows empty fields.
+        p.Get("fxPreviewInbox.aspx?MessageID=9999");
+        Assert.Equal(new[] { "", "" }, new[] { "txtMessageID", "txtStatus" }.Select(n => Value(p, n)));
 
         p.Get("fxPreviewInbox.aspx?MessageID=3001");
         Assert.Equal(new[] { "3001", "FX-3001", "Quarterly report", "Completed", "2", "+1 555 0301", "BC-3001-A", "1" },
@@ -190,5 +193,14 @@ public class PrintTests
         job = Choose(p, "FilingSetting.aspx", "id_filing_ok", choice);
         Assert.Contains("\"Retention\">none<", job);
         Assert.Contains("\"Filing\">main<", job);
+
+        choice["id_chk_retention"] = choice["id_chk_password"] = "on";
+        choice["id_retention-password"] = "12345";
+        Assert.Contains("\"RetentionPassword\">12345<", Choose(p, "FilingSetting.aspx", "id_filing_ok", choice));
+        // Opened again and confirmed: the stored password is in an enabled box, as a browser posts no disabled field.
+        p.Get("FilingSetting.aspx");
+        Assert.False(p.Tag("input", "id=\"id_retention-password\"").ContainsKey("disabled"));
+        p.Submit("id_filing_ok");
+        Assert.Contains("\"RetentionPassword\">12345<", new WebClient().DownloadString(Panel.PanelUrl + "GetJobParams.aspx?key=MFP0001"));
     }
 }

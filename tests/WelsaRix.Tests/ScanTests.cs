@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -162,6 +163,34 @@ public class ScanTests
         Assert.EndsWith("/MfpSink.asmx", (string)param["filetransferredUrl"]);
         string web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_WelsaRix/src"));
         Assert.True(File.Exists(Path.Combine(web, "result", param["FileName"] + ".tif")));
+    }
+
+    static HttpStatusCode Upload(string name)
+    {
+        using (HttpClient http = new HttpClient())
+        using (MultipartFormDataContent form = new MultipartFormDataContent())
+        {
+            form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("scan")), "file", name);
+            return http.PostAsync(Panel.AppUrl + "HttpScanReceiver.aspx", form).Result.StatusCode;
+        }
+    }
+
+    [Fact]
+    public void ReceiverStoresOnlyScansInsideResultAndSurvivesAFailedSave()
+    {
+        string web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_WelsaRix/src"));
+        string id = Guid.NewGuid().ToString("N");
+        Assert.Equal(HttpStatusCode.OK, Upload(id + ".aspx"));
+        Assert.Equal(HttpStatusCode.OK, Upload("..\\" + id + ".pdf"));
+        Assert.False(File.Exists(Path.Combine(web, "result", id + ".aspx")));
+        Assert.False(File.Exists(Path.Combine(web, id + ".pdf")));
+        Assert.Equal("scan", File.ReadAllText(Path.Combine(web, "result", id + ".pdf")));
+
+        // A folder where the file would go makes the save fail; the application goes on.
+        Directory.CreateDirectory(Path.Combine(web, "result", id + "d.pdf"));
+        Upload(id + "d.pdf");
+        Assert.Equal(HttpStatusCode.OK, Upload(id + "e.pdf"));
+        Assert.True(File.Exists(Path.Combine(web, "result", id + "e.pdf")));
     }
 
     static void Move()

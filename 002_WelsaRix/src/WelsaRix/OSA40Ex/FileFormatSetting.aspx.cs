@@ -284,6 +284,11 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void SaveData()
         {
+            if (this.currentSession == null)
+            {
+                return;
+            }
+
             if (!string.IsNullOrEmpty(this.strDefColorMode))
             {
                 // Monochrome is saved as is; otherwise the session's colour mode decides, not the

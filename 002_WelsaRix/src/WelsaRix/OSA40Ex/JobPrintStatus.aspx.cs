@@ -55,13 +55,17 @@ namespace WelsaRix.OSA40Ex
         /// <param name="e">event param.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Unlike the settings pages, everything runs in Page_Load with no null check on the
-            // session.
+            // Unlike the settings pages, everything runs in Page_Load; without a session the page
+            // stops after its title.
             this.id_Label_Title.Text = Resources.OSAStrings.TITLE_LABEL_MAIN + " / " + Resources.OSAStrings.TITLE_LABEL_STATUS;
 
             CommonOSA.BaseHelper.Load(this.Request);
 
             this.currentSession = Helper.GetSession(this.Request);
+            if (this.currentSession == null)
+            {
+                return;
+            }
             // The job id is read from the first posted form field, so the page must be reached by
             // a POST whose first field is the job id.
             this.currentSession.jid = this.Request.Form[0];

@@ -109,6 +109,11 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void SaveData()
         {
+            if (this.currentSession == null)
+            {
+                return;
+            }
+
             // Uses the map stored by CreateControls; the indexer throws if the hidden value is
             // empty or not a key in it.
             Dictionary<string, string> dic = this.currentSession.GetControlValue(PaperSetting.SESSION_PAPER_SIZE);

@@ -129,6 +129,11 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void SaveData()
         {
+            if (this.currentSession == null)
+            {
+                return;
+            }
+
             Dictionary<string, string> dic = this.currentSession.GetControlValue(SESSION_SPECIAL_MODE);
             List<string> l = new List<string>();
 
