@@ -56,6 +56,15 @@ public class Helper : CommonOSA.BaseHelper
         CommonOSA.BaseHelper.SetSession(deviceName, Session);
     }
 
+    /// <summary>
+    /// The connection string of the fax server's database on the given server, signed in with the
+    /// DBUsername and DBPassword settings.
+    /// </summary>
+    public static string GetConnectionString(string server)
+    {
+        return string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", server, GetAppSettingString("DBUsername"), GetAppSettingString("DBPassword"));
+    }
+
     // Parameters  DeviceSession s is to obtain information to create a scan job.
     public static SetJob.SetJobElements Scan(DeviceSession s)
     {      

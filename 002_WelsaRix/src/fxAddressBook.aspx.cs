@@ -428,7 +428,7 @@ public partial class fxAddressBook : System.Web.UI.Page
                                 WHERE xUserID = @uid AND xIsSelfContact = 0 
                                 AND (xAddressTypeID = 2 
                                 OR xAddressTypeID = 9) ORDER BY xDisplayName";
-        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string cdn = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection sqlCon = new SqlConnection(cdn);
         SqlCommand sqlCmd = new SqlCommand(selectQuery, sqlCon);
         sqlCmd.Parameters.AddWithValue("@uid", uid);
@@ -481,7 +481,7 @@ public partial class fxAddressBook : System.Web.UI.Page
                                 WHERE xUserID = @uid AND xIsSelfContact = 0 
                                 AND (xAddressTypeID = 2 
                                 OR xAddressTypeID = 9) ORDER BY xDisplayName";
-        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string cdn = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection sqlCon = new SqlConnection(cdn);
         SqlCommand sqlCmd = new SqlCommand(selectQuery, sqlCon);
         sqlCmd.Parameters.AddWithValue("@uid", uid);
@@ -534,7 +534,7 @@ public partial class fxAddressBook : System.Web.UI.Page
                                     AND (xVisibilityID IN (2,3) OR (xVisibilityID = 1 AND xUserID = @uid))
                                     AND (xDisplayName like '%' + @search + '%' OR xDisplayAddress like '%' + @search + '%' OR xCompName like '%' + @search + '%')
                                     ORDER BY xDisplayName";
-        string cdn = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string cdn = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection sqlCon = new SqlConnection(cdn);
         SqlCommand sqlCmd = new SqlCommand(selectQuery, sqlCon);
         sqlCmd.Parameters.AddWithValue("@uid", uid);

@@ -111,7 +111,7 @@ public partial class fxCoverPage : System.Web.UI.Page
                ORDER BY xDocName ";
 
 
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string connstr = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@uid", uid);

@@ -66,7 +66,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
 
         // Session["fxIP"] must be set, or ToString throws; it becomes the server name in the
         // connection string.
-        String connectMsgString = String.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        String connectMsgString = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection conMsg = new SqlConnection(connectMsgString);
         SqlCommand cmdMsg = new SqlCommand(strSQLMsg, conMsg);
         cmdMsg.CommandTimeout = 120;
@@ -114,7 +114,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
             AND o.xIsDeleted = 0 
    AND (o.xMessageID  like '%' + @search + '%' OR m.xSenderName  like '%' + @search + '%') ORDER BY o.xUserMsgID DESC";
 
-        String connectMsgString = String.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        String connectMsgString = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection conMsg = new SqlConnection(connectMsgString);
         SqlCommand cmdMsg = new SqlCommand(strSQLMsg, conMsg);
         cmdMsg.CommandTimeout = 120;

@@ -102,7 +102,7 @@ public partial class fxPreviewInbox : CommonOSA.BasePage
     private void GetBarcodeValue(string id)
     {
         string sqlstr = "SELECT xAppearInPage, xBarcodeValue, xBarCodeType from fxtb_messages_barcodes where xMessageID = @id";
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string connstr = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@id", id);
@@ -167,7 +167,7 @@ FROM dbo.fxtb_Messages_Transacts t WITH (NOLOCK)
         LEFT JOIN dbo.fxtb_WF_Render_Jobs j WITH (NOLOCK) ON (m.xMessageID = j.xSourceID AND j.xSourceTypeID = 2) 
 WHERE t.xMessageID  = @id;"; 
 
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string connstr = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@id", id);
@@ -257,7 +257,7 @@ WHERE t.xMessageID  = @id;";
 									"					FROM dbo.fxtb_Messages m WITH (NOLOCK) \r\n"+
 									"					WHERE m.xMessageID = @id";
         
-        string connstr = string.Format("Data source={0};Initial Catalog=fxc;user id={1};password={2}", Session["fxIP"].ToString(), System.Configuration.ConfigurationManager.AppSettings["DBUsername"], System.Configuration.ConfigurationManager.AppSettings["DBPassword"]);
+        string connstr = Helper.GetConnectionString(Session["fxIP"].ToString());
         SqlConnection conn = new SqlConnection(connstr);
         SqlCommand thecommand = new SqlCommand(sqlstr, conn);
         thecommand.Parameters.AddWithValue("@id", id);

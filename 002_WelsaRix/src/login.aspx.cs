@@ -143,8 +143,7 @@ public partial class login : System.Web.UI.Page
                                                    " LEFT JOIN dbo.fxtb_Contact_Addresses phone ON (c.xContactID = phone.xContactID AND phone.xAddressTypeID = 10 AND phone.xIsPrimary = 1)" +
                                            "WHERE c.xUserID = @uid AND c.xIsSelfContact = 1;";
 
-        string connectionString = "Data source=" + server + ";Initial Catalog=fxc;user id=" + System.Configuration.ConfigurationManager.AppSettings["DBUsername"]
-            + ";password=" + System.Configuration.ConfigurationManager.AppSettings["DBPassword"];
+        string connectionString = Helper.GetConnectionString(server);
         System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connectionString);
         System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(queryString, myConnection);
         // The user id is passed as a parameter rather than joined into the SQL text.

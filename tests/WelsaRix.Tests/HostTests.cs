@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Resources;
+using System.Text.RegularExpressions;
+using WelsaRix.Tests;
 using Xunit;
 
 // The error pages, GetResourcesString and the application class's encoding, through the running application.
@@ -53,13 +55,13 @@ public class HostTests
     public void PagesWithoutDeviceSessionDoNotFail()
     {
         // Straight to the application, so no device id and no device session.
-        WelsaRix.Tests.Panel p = new WelsaRix.Tests.Panel { Url = new System.Uri(WelsaRix.Tests.Panel.AppUrl) };
+        Panel p = new Panel { Url = new System.Uri(Panel.AppUrl) };
         p.Get("login.aspx");
         Assert.NotNull(p.Tag("input", "name=\"txtUN\""));
-        p.Post("JobPrintStatus.aspx", WelsaRix.Tests.Panel.F("jid", "1"));
+        p.Post("JobPrintStatus.aspx", Panel.F("jid", "1"));
         Assert.Contains("GetJobStatusCallback", p.Html);
         p.Get("SpModeSetting.aspx");
-        p.Submit(System.Text.RegularExpressions.Regex.Match(p.Html, "name=\"(\\w+)\" value=\"OK\"").Groups[1].Value);
+        p.Submit(Regex.Match(p.Html, "name=\"(\\w+)\" value=\"OK\"").Groups[1].Value);
         Assert.EndsWith("/Main.aspx", p.Url.AbsolutePath);
     }
 }

@@ -16,6 +16,8 @@ using Xunit;
 public class ScanTests
 {
     static readonly XNamespace Osa = "urn:schemas-sc-jp:mfp:osa-1-1";
+    /// <summary>The application's web root, where scans land in result/.</summary>
+    static readonly string Web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_WelsaRix/src"));
 
     /// <summary>Starts the device session and the scan job as the pages' scripts do; the last page is Main.</summary>
     static Panel ScanMain()
@@ -161,8 +163,7 @@ public class ScanTests
         Assert.Equal(new object[] { "http", "true", 200 }, new[] { param["TransferProtocol"], param["Preview"], job["event"] });
         Assert.EndsWith("/HttpScanReceiver.aspx", (string)param["HttpUrl"]);
         Assert.EndsWith("/MfpSink.asmx", (string)param["filetransferredUrl"]);
-        string web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_WelsaRix/src"));
-        Assert.True(File.Exists(Path.Combine(web, "result", param["FileName"] + ".tif")));
+        Assert.True(File.Exists(Path.Combine(Web, "result", param["FileName"] + ".tif")));
     }
 
     static HttpStatusCode Upload(string name)
@@ -178,19 +179,18 @@ public class ScanTests
     [Fact]
     public void ReceiverStoresOnlyScansInsideResultAndSurvivesAFailedSave()
     {
-        string web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_WelsaRix/src"));
         string id = Guid.NewGuid().ToString("N");
         Assert.Equal(HttpStatusCode.OK, Upload(id + ".aspx"));
         Assert.Equal(HttpStatusCode.OK, Upload("..\\" + id + ".pdf"));
-        Assert.False(File.Exists(Path.Combine(web, "result", id + ".aspx")));
-        Assert.False(File.Exists(Path.Combine(web, id + ".pdf")));
-        Assert.Equal("scan", File.ReadAllText(Path.Combine(web, "result", id + ".pdf")));
+        Assert.False(File.Exists(Path.Combine(Web, "result", id + ".aspx")));
+        Assert.False(File.Exists(Path.Combine(Web, id + ".pdf")));
+        Assert.Equal("scan", File.ReadAllText(Path.Combine(Web, "result", id + ".pdf")));
 
         // A folder where the file would go makes the save fail; the application goes on.
-        Directory.CreateDirectory(Path.Combine(web, "result", id + "d.pdf"));
+        Directory.CreateDirectory(Path.Combine(Web, "result", id + "d.pdf"));
         Upload(id + "d.pdf");
         Assert.Equal(HttpStatusCode.OK, Upload(id + "e.pdf"));
-        Assert.True(File.Exists(Path.Combine(web, "result", id + "e.pdf")));
+        Assert.True(File.Exists(Path.Combine(Web, "result", id + "e.pdf")));
     }
 
     static void Move()
