@@ -36,7 +36,7 @@ def local(e):
 
 
 def app_setting(key):
-    web_config = os.path.join(HERE, '..', '002_WelsaRix', 'src', 'Web.config')
+    web_config = os.path.join(HERE, '..', 'WelsaRix', 'src', 'Web.config')
     return next((e.get('value') for e in ET.parse(web_config).iter() if local(e) == 'add' and e.get('key') == key), None)
 
 

@@ -17,7 +17,7 @@ public class ScanTests
 {
     static readonly XNamespace Osa = "urn:schemas-sc-jp:mfp:osa-1-1";
     /// <summary>The application's web root, where scans land in result/.</summary>
-    static readonly string Web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_WelsaRix/src"));
+    static readonly string Web = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../WelsaRix/src"));
 
     /// <summary>Starts the device session and the scan job as the pages' scripts do; the last page is Main.</summary>
     static Panel ScanMain()
