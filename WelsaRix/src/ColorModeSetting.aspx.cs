@@ -68,9 +68,9 @@ public partial class ColorModeSetting : CommonOSA.BasePage
             return;
         }
 
-        Dictionary<String, String> callback = currentSession.GetControlValue(SESSION_COLOR_MODE);
+        Dictionary<String, String> htColorModes = currentSession.GetControlValue(SESSION_COLOR_MODE);
         // A key that is not in the saved map throws.
-        String colorModeProps = callback[HiddenColorMode.Value];
+        String colorModeProps = htColorModes[HiddenColorMode.Value];
 
         prop.SetPropValue(PropName.COLOR_MODE.value, colorModeProps);
         // Must run before colorMode is updated below, because SetFormatValue compares the new mode

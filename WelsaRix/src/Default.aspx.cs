@@ -27,19 +27,19 @@ public partial class _Default : CommonOSA.BasePage, System.Web.SessionState.IReq
             logger.DebugLog("page reentry");
             try
             {
-                DeviceSession at = Helper.GetSession(Request);
+                DeviceSession currentSession = Helper.GetSession(Request);
                 logger.DebugLog("begin deserialize job elements");
                 // Fills the session from the JSON in the hidden field.
-                CommonOSA.BaseHelper.JsonDeSerialize(JobSettableElements.Value, at);
+                CommonOSA.BaseHelper.JsonDeSerialize(JobSettableElements.Value, currentSession);
 
                 // シングルサインオン情報が設定されている場合は取得
                 if (!String.IsNullOrEmpty(SSO.Value))
                 {
-                    CommonOSA.BaseHelper.JsonDeSerializeSSO(SSO.Value, at);
+                    CommonOSA.BaseHelper.JsonDeSerializeSSO(SSO.Value, currentSession);
                 }
 
 
-                Helper.SetSession(Request, at);
+                Helper.SetSession(Request, currentSession);
                 // 各情報のセーブ
                 CommonOSA.BaseHelper.Save(Request);
 

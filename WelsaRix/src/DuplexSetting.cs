@@ -58,20 +58,20 @@ public class DuplexSetting : BasePage
     private void CreateControls()
     {
         //SIMPLEX/DUPLEX LONG EDGE/DUPLEX SHORT EDGE
-        List<WebControl> tmpList = null;
+        List<WebControl> btnDuplexDir = null;
         // Both button groups share one div and one hidden field, so the client script lets only
         // one button in the group be selected.
         duplex_form.Controls.Add(new LiteralControl("<div id=id_div_group_duplex_mode_single>"));
 
         btnDuplexMode = CreateListButtons(duplex_form, ControlType.ImageButton, OSAPrint.PropName.DUPLEX_MODE, "btn_dup_setP", HiddenDuplex);
 
-        tmpList = CreateListButtons(duplex_form, ControlType.ImageButton, OSAPrint.PropName.DUPLEX_DIR, "btn_dup_setP", HiddenDuplex);
+        btnDuplexDir = CreateListButtons(duplex_form, ControlType.ImageButton, OSAPrint.PropName.DUPLEX_DIR, "btn_dup_setP", HiddenDuplex);
 
         duplex_form.Controls.Add(new LiteralControl("</div>"));
         // The created button lists are kept in the device session, so SaveData can map the
         // selected client ID back to a property value on postback.
         currentSession.SetControlValue(SESSION_DUPLEX_MODE, btnDuplexMode);
-        currentSession.SetControlValue(SESSION_DUPLEX_DIR, tmpList);
+        currentSession.SetControlValue(SESSION_DUPLEX_DIR, btnDuplexDir);
         Helper.SetSession(Request, currentSession);
         BaseHelper.Save(Request);
     }
@@ -122,14 +122,14 @@ public class DuplexSetting : BasePage
     /// For DUPLEX_MODE, only non-simplex values are looped over. The last such value is remembered
     /// in duplexMode1 and used when a direction button is picked.
     /// </summary>
-    protected override bool IsLoopContinue(Control TargetFrom, string[] TargetList, PropNameValue PropName, string PropValue)
+    protected override bool IsLoopContinue(Control targetFrom, string[] targetList, PropNameValue propName, string propValue)
     {
         bool bRet = false;
-        if (PropName.Equals(OSAPrint.PropName.DUPLEX_MODE))
+        if (propName.Equals(OSAPrint.PropName.DUPLEX_MODE))
         {
-            if (String.Compare("simplex", PropValue, true) != 0)
+            if (String.Compare("simplex", propValue, true) != 0)
             {
-                duplexMode1 = PropValue;
+                duplexMode1 = propValue;
                 bRet = true;
             }
         }
@@ -148,17 +148,17 @@ public class DuplexSetting : BasePage
             return;
         }
 
-        Dictionary<string, string> tmpDict = currentSession.GetControlValue(SESSION_DUPLEX_MODE);
-        if (tmpDict.ContainsKey(HiddenDuplex.Value))
+        Dictionary<string, string> htDuplexMode = currentSession.GetControlValue(SESSION_DUPLEX_MODE);
+        if (htDuplexMode.ContainsKey(HiddenDuplex.Value))
         {
-            prop.SetPropValue(OSAPrint.PropName.DUPLEX_MODE.value, tmpDict[HiddenDuplex.Value]);
+            prop.SetPropValue(OSAPrint.PropName.DUPLEX_MODE.value, htDuplexMode[HiddenDuplex.Value]);
             prop.SetPropValue(OSAPrint.PropName.DUPLEX_DIR.value, prop.GetDefaultPropValue(OSAPrint.PropName.DUPLEX_DIR.value));
         }
-        Dictionary<string, string> tmpDict2 = currentSession.GetControlValue(SESSION_DUPLEX_DIR);
-        if (tmpDict2.ContainsKey(HiddenDuplex.Value))
+        Dictionary<string, string> htDuplexDir = currentSession.GetControlValue(SESSION_DUPLEX_DIR);
+        if (htDuplexDir.ContainsKey(HiddenDuplex.Value))
         {
             prop.SetPropValue(OSAPrint.PropName.DUPLEX_MODE.value, duplexMode1);
-            prop.SetPropValue(OSAPrint.PropName.DUPLEX_DIR.value, tmpDict2[HiddenDuplex.Value]);
+            prop.SetPropValue(OSAPrint.PropName.DUPLEX_DIR.value, htDuplexDir[HiddenDuplex.Value]);
         }
         BaseHelper.Save(Request);
     }

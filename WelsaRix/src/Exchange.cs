@@ -56,7 +56,7 @@ public class Exchange
     private List<FXRecipient> LoadContactsFBA(string user, string pass, string domain, string url)
     {
         bool fl_error = false;
-        List<FXRecipient> rmsgs = new List<FXRecipient>();
+        List<FXRecipient> contactList = new List<FXRecipient>();
         HttpWebRequest request = null;
         HttpWebResponse response = null;
         // url must end with '/', because the user name is appended directly. The folder searched
@@ -121,7 +121,7 @@ public class Exchange
             rnodesLastName = rxmlDoc.GetElementsByTagName("d:sn");
             rnodesPhoneNumber = rxmlDoc.GetElementsByTagName("d:facsimiletelephonenumber");
             rnodesCompany = rxmlDoc.GetElementsByTagName("d:o");
-            rmsgs = GetContactXML(
+            contactList = GetContactXML(
                 rnodesFirstName,
                 rnodesLastName,
                 rnodesPhoneNumber,
@@ -150,7 +150,7 @@ public class Exchange
             }
         }        
 
-        return rmsgs;
+        return contactList;
     }
     
     /// <summary>
@@ -164,13 +164,13 @@ public class Exchange
     private List<FXRecipient> LoadContactsNFBA(string user, string pass, string domain, string url)
     {
         bool fl_error = false;
-        List<FXRecipient> rmsgs = new List<FXRecipient>();
+        List<FXRecipient> contactList = new List<FXRecipient>();
         HttpWebRequest request = null;
         HttpWebResponse response = null;
         string webDAVContactsURI = url + user + "/";                   //..contacts/";
         string username = user;
         string password = pass;
-        string destinationString = "";
+        string requestBody = "";
         byte[] data = null;
         Stream requestStream = null;
         Stream responseStream = null;
@@ -181,7 +181,7 @@ public class Exchange
         XmlNodeList rnodesCompany = null;
         try
         {
-            destinationString = "<?xml version=\"1.0\"?><D:searchrequest xmlns:D = \"DAV:\" ><D:sql>SELECT \"urn:schemas:contacts:givenName\", \"urn:schemas:contacts:sn\", \"urn:schemas:contacts:facsimiletelephonenumber\", \"urn:schemas:contacts:o\"  FROM SCOPE ('DEEP TRAVERSAL OF \"" + EscapeScope(webDAVContactsURI) + "\"')WHERE \"urn:schemas:contacts:facsimiletelephonenumber\" is not null</D:sql></D:searchrequest>";
+            requestBody = "<?xml version=\"1.0\"?><D:searchrequest xmlns:D = \"DAV:\" ><D:sql>SELECT \"urn:schemas:contacts:givenName\", \"urn:schemas:contacts:sn\", \"urn:schemas:contacts:facsimiletelephonenumber\", \"urn:schemas:contacts:o\"  FROM SCOPE ('DEEP TRAVERSAL OF \"" + EscapeScope(webDAVContactsURI) + "\"')WHERE \"urn:schemas:contacts:facsimiletelephonenumber\" is not null</D:sql></D:searchrequest>";
             CredentialCache credentialCache = new CredentialCache();
             // Negotiate and Basic are both registered for the folder. The request uses whichever
             // of them the server offers.
@@ -196,7 +196,7 @@ public class Exchange
             // connection is kept open.
             request.KeepAlive = true;
             request.ContentType = "text/xml";
-            data = Encoding.UTF8.GetBytes(destinationString);
+            data = Encoding.UTF8.GetBytes(requestBody);
             request.ContentLength = data.Length;
             requestStream = request.GetRequestStream();
             requestStream.Write(data, 0, data.Length);
@@ -210,7 +210,7 @@ public class Exchange
             rnodesFirstName = rxmlDoc.GetElementsByTagName("d:givenName");
             rnodesPhoneNumber = rxmlDoc.GetElementsByTagName("d:facsimiletelephonenumber");
             rnodesCompany = rxmlDoc.GetElementsByTagName("d:o");
-            rmsgs = GetContactXML(
+            contactList = GetContactXML(
                 rnodesFirstName,
                 rnodesLastName,
                 rnodesPhoneNumber,
@@ -237,7 +237,7 @@ public class Exchange
             }
         }
 
-        return rmsgs;
+        return contactList;
     }
 
     /// <summary>
@@ -266,7 +266,7 @@ public class Exchange
         XmlNodeList faxNode, 
         XmlNodeList compNode)
     {
-       List<FXRecipient> rmsgs = new List<FXRecipient>();
+       List<FXRecipient> contactList = new List<FXRecipient>();
 
        // The four lists must hold one node per contact, in the same order. The count comes from
        // the first list; a shorter list makes Item(i) return null, and the loop throws
@@ -280,9 +280,9 @@ public class Exchange
            company = compNode.Item(i).InnerText;
            // The name is the first list's entry, a space, then the second list's entry. An empty
            // part leaves a leading or trailing space.
-           FXRecipient recMsg = new FXRecipient((fName + " " + lName), company, fax, "", "", false);
-           rmsgs.Add(recMsg);
+           FXRecipient contact = new FXRecipient((fName + " " + lName), company, fax, "", "", false);
+           contactList.Add(contact);
        }
-       return rmsgs;
+       return contactList;
    }
 }

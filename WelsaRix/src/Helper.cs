@@ -155,17 +155,17 @@ public class Helper : CommonOSA.BaseHelper
     {
         // Only the last dot-separated part is the extension, so "a.b.c" gives name "a.b". A name
         // with no dot gives an empty name and is returned unchanged.
-        string[] col1 = strValue.Split(new char[] { '.' });
-        string[] col2 = new string[col1.Length - 1];
-        Array.Copy(col1, col2, col1.Length - 1);
-        string toString = string.Join(".", col2); // Name without the extension.
+        string[] parts = strValue.Split(new char[] { '.' });
+        string[] nameParts = new string[parts.Length - 1];
+        Array.Copy(parts, nameParts, parts.Length - 1);
+        string name = string.Join(".", nameParts); // Name without the extension.
 
-        string strExt = col1[col1.Length - 1];
-        if (10 < toString.Length)
+        string strExt = parts[parts.Length - 1];
+        if (OSAPrint.PropValue.PAGE_SHOW_CHARACTER_COUNT < name.Length)
         {
             // For example, "quarterlyreport.pdf" becomes "quarterly....pdf". A name of exactly 10
             // characters is kept whole.
-            return toString.Substring(0, 9) + "...." + strExt;
+            return name.Substring(0, 9) + "...." + strExt;
         }
 
         return (strValue);

@@ -25,9 +25,9 @@ public class Log
     {
         // The file is opened in append mode, created if absent, shared with other writers, and
         // closed before the method returns. Timestamps use local time in the current culture's format.
-        using (StreamWriter _testData = new StreamWriter(new FileStream(_serverLoc + "\\DebugLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+        using (StreamWriter writer = new StreamWriter(new FileStream(_serverLoc + "\\DebugLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
         {
-            _testData.WriteLine(string.Format("[{0}] - {1}", System.DateTime.Now.ToString(), msg));
+            writer.WriteLine(string.Format("[{0}] - {1}", System.DateTime.Now.ToString(), msg));
         } // end of using    
     }
 
@@ -38,9 +38,9 @@ public class Log
     /// <param name="msg"></param>
     public void SysLog(string msg)
     {
-        using (StreamWriter _testData = new StreamWriter(new FileStream(_serverLoc + "\\SysLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+        using (StreamWriter writer = new StreamWriter(new FileStream(_serverLoc + "\\SysLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
         {
-            _testData.WriteLine(string.Format("[{0}] - {1}", System.DateTime.Now.ToString(), msg));
+            writer.WriteLine(string.Format("[{0}] - {1}", System.DateTime.Now.ToString(), msg));
         } // end of using    
     }
 

@@ -70,11 +70,11 @@ public partial class ResolutionSetting : CommonOSA.BasePage
             return;
         }
 
-        Dictionary<String, String> bc_resolution = currentSession.GetControlValue(SESSION_RESOLUTION);
+        Dictionary<String, String> htResolutions = currentSession.GetControlValue(SESSION_RESOLUTION);
 
         // HiddenResolution holds the key of the button pressed; a key missing from the saved map
         // throws.
-        prop.SetPropValue(PropName.RESOLUTION.value, bc_resolution[HiddenResolution.Value]);
+        prop.SetPropValue(PropName.RESOLUTION.value, htResolutions[HiddenResolution.Value]);
         BaseHelper.Save(Request);
     }
 }

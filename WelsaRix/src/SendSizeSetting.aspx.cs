@@ -48,12 +48,12 @@ public partial class SendSizeSetting : CommonOSA.BasePage
         this.htSendSize = new Hashtable();
         this.htSendSize.Clear();
 
-        List<WebControl> l_coNw = null;
-        l_coNw = CreateListButtons(this.send_size_form, ControlType.Button, OSAScan.PropName.SEND_SIZE, "btn_srcset", this.HiddenSendSize);
+        List<WebControl> btnSendSizes = null;
+        btnSendSizes = CreateListButtons(this.send_size_form, ControlType.Button, OSAScan.PropName.SEND_SIZE, "btn_srcset", this.HiddenSendSize);
 
         // The buttons are stored in the device session so that SaveData can map the hidden field's
         // value back to a property value.
-        this.currentSession.SetControlValue(SESSION_SEND_SIZE, l_coNw);
+        this.currentSession.SetControlValue(SESSION_SEND_SIZE, btnSendSizes);
         Helper.SetSession(this.Request, this.currentSession);
         CommonOSA.BaseHelper.Save(this.Request);
     }
@@ -76,28 +76,28 @@ public partial class SendSizeSetting : CommonOSA.BasePage
             return;
         }
 
-        Dictionary<string, string> l_dictNw = this.currentSession.GetControlValue(SESSION_SEND_SIZE);
+        Dictionary<string, string> htSendSizes = this.currentSession.GetControlValue(SESSION_SEND_SIZE);
         // HiddenSendSize must hold a key that is in the stored dictionary. Otherwise the indexer
         // throws KeyNotFoundException.
-        string l_SetValue = l_dictNw[this.HiddenSendSize.Value];
-        this.prop.SetPropValue(OSAScan.PropName.SEND_SIZE.value, l_SetValue);
+        string sendSizeId = htSendSizes[this.HiddenSendSize.Value];
+        this.prop.SetPropValue(OSAScan.PropName.SEND_SIZE.value, sendSizeId);
 
         if (this.htSendSize != null)
         {
             // A rotated value such as "A4_r" is shown with its base label "A4". Values with no
             // entry are shown as they are.
-            if (this.htSendSize.Contains(l_SetValue))
+            if (this.htSendSize.Contains(sendSizeId))
             {
-                this.currentSession.sendSizeLabel = this.htSendSize[l_SetValue].ToString();
+                this.currentSession.sendSizeLabel = this.htSendSize[sendSizeId].ToString();
             }
             else
             {
-                this.currentSession.sendSizeLabel = l_SetValue;
+                this.currentSession.sendSizeLabel = sendSizeId;
             }
         }
         else
         {
-            this.currentSession.sendSizeLabel = l_SetValue;
+            this.currentSession.sendSizeLabel = sendSizeId;
         }
         CommonOSA.BaseHelper.Save(this.Request);
     }
@@ -113,12 +113,12 @@ public partial class SendSizeSetting : CommonOSA.BasePage
         int idx = propValue.IndexOf("_r");
         if (-1 != idx)
         {
-            string send_size = propValue.Remove(idx);
-            string[] l_lstVal = System.Array.FindAll<string>(targetList, val => val == send_size);
-            if (l_lstVal.Length == 0)
+            string sendSizeId = propValue.Remove(idx);
+            string[] findResult = System.Array.FindAll<string>(targetList, val => val == sendSizeId);
+            if (findResult.Length == 0)
             {
-                this.htSendSize.Add(propValue, send_size);
-                ((Button)targetControl).Text = this.prop.GetResourcePropVal(propName, send_size);
+                this.htSendSize.Add(propValue, sendSizeId);
+                ((Button)targetControl).Text = this.prop.GetResourcePropVal(propName, sendSizeId);
             }
         }
     }

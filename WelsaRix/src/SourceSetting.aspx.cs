@@ -158,8 +158,8 @@ public partial class SourceSetting : CommonOSA.BasePage, System.Web.SessionState
         if (PropName.DUPLEX_DIR.Equals(propName))
         {
             // シンプレックスの場合のみのケア
-            string propValue1 = prop.GetPropValue(PropName.DUPLEX_MODE.value);
-            if ("simplex" == propValue1)
+            string strDuplexMode = prop.GetPropValue(PropName.DUPLEX_MODE.value);
+            if ("simplex" == strDuplexMode)
             {
                 targetControl.Style["background-color"] = string.Empty;
                 // In simplex mode, the first duplex mode button is preselected in the hidden field

@@ -84,7 +84,7 @@ public class fxFaxOut : System.Web.UI.Page
 
         bool mss = false;
         bool msf = false;
-        bool usedefGate = false;
+        bool useDefaultNotify = false;
         bool useDefaultCp = false;
 
         try
@@ -130,7 +130,7 @@ public class fxFaxOut : System.Web.UI.Page
                 {
                     // With no cover page chosen, the defaults for notification and cover page are
                     // requested instead.
-                    usedefGate = true;
+                    useDefaultNotify = true;
                     useDefaultCp = true;
                 }
                 AttachDoc attachment = new AttachDoc();
@@ -164,7 +164,7 @@ public class fxFaxOut : System.Web.UI.Page
                 FXFax fax = new FXFax();
 
                 retResult = fax.Send(userID, sender.SenderName, sender.SenderCompany, esubject, emessage,
-                    eBillingCode, ePriority, eSchedule, onHold, mss, msf, usedefGate, useDefaultCp,
+                    eBillingCode, ePriority, eSchedule, onHold, mss, msf, useDefaultNotify, useDefaultCp,
                     attachmentDocuments, fxRecipients, eTracking);
                 logger.DebugLog("send fax result: " + retResult);
 

@@ -69,7 +69,7 @@ public partial class fxSelectedRecp : System.Web.UI.Page
         //compare the selected and remove selected contact
 
         List<string> selC = SelectedContactItem;
-        List<FXRecipient> s = Session["recipients"] as List<FXRecipient> ?? new List<FXRecipient>();
+        List<FXRecipient> recipients = Session["recipients"] as List<FXRecipient> ?? new List<FXRecipient>();
         this.selRecp = new List<FXRecipient>();
 
         //To persist the selected item
@@ -94,7 +94,7 @@ public partial class fxSelectedRecp : System.Web.UI.Page
         }
 
 
-        foreach (FXRecipient r in s)
+        foreach (FXRecipient r in recipients)
         {
             if (!selC.Contains(r.AddressID))
             {

@@ -143,9 +143,9 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateFileFormatMonoList()
         {
-            string[] xps = (string[])this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
+            string[] fileFormats = (string[])this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
 
-            foreach (string strVal in xps)
+            foreach (string strVal in fileFormats)
             {
                 // The mono list keeps only the formats named here that the device also reports, in
                 // the device's order.
@@ -166,9 +166,9 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateFileFormatColorList()
         {
-            string[] xps = (string[])this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
+            string[] fileFormats = (string[])this.prop.GetPropList(OSAScan.PropName.FILE_FORMAT.value);
 
-            foreach (string strVal in xps)
+            foreach (string strVal in fileFormats)
             {
                 // The colour list takes a larger set than the mono list, including the compact and
                 // encrypted compact PDF variants.
@@ -213,9 +213,9 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateCompressionList()
         {
-            string[] compr = (string[])this.prop.GetPropList(OSAScan.PropName.COMPRESSION.value);
+            string[] compressions = (string[])this.prop.GetPropList(OSAScan.PropName.COMPRESSION.value);
 
-            foreach (string strVal in compr)
+            foreach (string strVal in compressions)
             {
                 // Only these four mono compression values are offered, even when the device
                 // reports others.

@@ -96,15 +96,15 @@ namespace WelsaRix.OSA40Ex
             this.strNoneVal = Array.FindAll<string>(list, delegate(string Value) { return (Value == "none"); })[0];
 
 
-            List<System.Web.UI.WebControls.WebControl> l = null;
+            List<System.Web.UI.WebControls.WebControl> btnSpecialModes = null;
             // Builds one button per special mode; IsLoopContinue leaves out "none", so it gets no
             // button.
-            l = this.CreateListButtons(
+            btnSpecialModes = this.CreateListButtons(
                 this.spmode_form, ControlType.Button, OSAScan.PropName.SPECIAL_MODE,
                 "btn_spmode_set", this.MultiItemValue);
             // The button map is kept in the session so SaveData can turn the posted keys into
             // values.
-            this.currentSession.SetControlValue(SESSION_SPECIAL_MODE, l);
+            this.currentSession.SetControlValue(SESSION_SPECIAL_MODE, btnSpecialModes);
 
             Helper.SetSession(this.Request, this.currentSession);
             CommonOSA.BaseHelper.Save(this.Request);
@@ -135,7 +135,7 @@ namespace WelsaRix.OSA40Ex
             }
 
             Dictionary<string, string> dic = this.currentSession.GetControlValue(SESSION_SPECIAL_MODE);
-            List<string> l = new List<string>();
+            List<string> specialModes = new List<string>();
 
             // At most two modes are saved, the ones whose keys match the two hidden fields; if
             // both fields hold the same key it is added once.
@@ -143,17 +143,17 @@ namespace WelsaRix.OSA40Ex
             {
                 if (key == this.HiddenSpecialMode1.Value || key == this.HiddenSpecialMode2.Value)
                 {
-                    l.Add(dic[key]);
+                    specialModes.Add(dic[key]);
                 }
             }
 
             // With nothing chosen, "none" is saved rather than an empty list.
-            if (l.Count == 0)
+            if (specialModes.Count == 0)
             {
-                l.Add(this.strNoneVal);
+                specialModes.Add(this.strNoneVal);
             }
 
-            this.prop.SetMultiPropValue(OSAScan.PropName.SPECIAL_MODE.value, l);
+            this.prop.SetMultiPropValue(OSAScan.PropName.SPECIAL_MODE.value, specialModes);
 
             CommonOSA.BaseHelper.Save(this.Request);
         }
