@@ -25,9 +25,8 @@ public class GetJobParams : BasePage, IRequiresSessionState {
         }
 
         BaseHelper.Save(key);
-		string str = BaseHelper.Serialize(resultData);
 
-        Response.Write(str);
+        Response.Write(BaseHelper.Serialize(resultData));
         Response.End();
 
         return;

@@ -100,7 +100,7 @@ public partial class fxAddressBook : System.Web.UI.Page
             {
                 // Session["UID"] must be set. An empty search text matches every contact, because
                 // the query wraps it in '%' wildcards.
-                LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text.ToString()); //load welsarix AB                                       
+                LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text); //load welsarix AB                                       
                 if (recipients.Count > 0)
                 {
                     DataBindGrid();//send recp to grid view
@@ -117,7 +117,7 @@ public partial class fxAddressBook : System.Web.UI.Page
         txtSearch.Text = string.Empty;
         // The search box is cleared first so the reload lists the whole address book, not the last
         // search result.
-        LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text.ToString()); //load welsarix AB
+        LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text); //load welsarix AB
         DataBindGrid();
         RePopulateValues();
         RefreshPageNumber();
@@ -196,7 +196,7 @@ public partial class fxAddressBook : System.Web.UI.Page
 
         if (this._currentAB == "FX")
         {
-            LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text.ToString()); //load welsarix AB             
+            LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text); //load welsarix AB             
         }
         else
         {
@@ -281,20 +281,17 @@ public partial class fxAddressBook : System.Web.UI.Page
         // visit starts with nothing checked.
         Session["CHECKED_ITEMS"] = null;
         Session["manualAddRecp"] = null;
-        String pgURl = String.Format("fxMainMenu.aspx");
-        Response.Redirect(pgURl);
+        Response.Redirect("fxMainMenu.aspx");
     }
 
     protected void btnViewRecp_Click(object sender, EventArgs e)
     {
-        String pgURl = String.Format("fxSelectedRecp.aspx");
-        Response.Redirect(pgURl);
+        Response.Redirect("fxSelectedRecp.aspx");
     }
 
     protected void btnBack_Click(object sender, EventArgs e)
     {
-        String pgURl = String.Format("fxMainMenu.aspx");        
-        Response.Redirect(pgURl);
+        Response.Redirect("fxMainMenu.aspx");
     }
 
     protected void btnAddManualRecipient_Click(object sender, EventArgs e)
@@ -322,7 +319,6 @@ public partial class fxAddressBook : System.Web.UI.Page
         // This must run before PageIndex changes. Afterwards the rows of the old page, whose
         // checkboxes are being read, are no longer bound.
         RememberOldValues();
-        ArrayList arrChekedList = Session["CHECKED_ITEMS"] as ArrayList;
         if (e.NewPageIndex >= 0)
         {
             GridView1.PageIndex = e.NewPageIndex;

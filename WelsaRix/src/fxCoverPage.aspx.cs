@@ -51,8 +51,7 @@ public partial class fxCoverPage : System.Web.UI.Page
             rbtCoverPage.DataBind();
             if (Session["CP"] != null)
             {
-                AttachDoc ad = new AttachDoc();
-                ad = Session["CP"] as AttachDoc;
+                AttachDoc ad = Session["CP"] as AttachDoc;
                 // A cover page no longer in the list leaves none selected.
                 ListItem item = rbtCoverPage.Items.FindByValue(ad.CoverPageID);
                 if (item != null)
@@ -65,8 +64,7 @@ public partial class fxCoverPage : System.Web.UI.Page
 
     protected void btnBack_Click(object sender, System.EventArgs e)
     {
-        string url = String.Format("fxMainMenu.aspx");
-        Response.Redirect(url);
+        Response.Redirect("fxMainMenu.aspx");
     }
 
     protected void btnSave_Click(object sender, System.EventArgs e)
@@ -93,8 +91,7 @@ public partial class fxCoverPage : System.Web.UI.Page
         }
 
         {
-            string url = String.Format("fxMainMenu.aspx");
-            Response.Redirect(url);
+            Response.Redirect("fxMainMenu.aspx");
         }
 
     }

@@ -46,16 +46,14 @@ public partial class fxFaxOption : System.Web.UI.Page
             fxObj.NotifyOnSucess = chkMSS.Checked;
             Session["faxObj"] = fxObj;
 
-            String url = String.Format("fxMainMenu.aspx");
             // Passing false lets the response finish instead of aborting the thread.
-            Response.Redirect(url, false);
+            Response.Redirect("fxMainMenu.aspx", false);
         }
     }
 
     protected void btnCancel_Click(object sender, EventArgs e)
     {
-        String url = String.Format("fxMainMenu.aspx");
-        Response.Redirect(url);
+        Response.Redirect("fxMainMenu.aspx");
     }
 
     private bool ValidateEmail(String email)

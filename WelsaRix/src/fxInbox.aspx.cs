@@ -13,13 +13,11 @@ public partial class fxInbox : System.Web.UI.Page
 {
     Log logger;
     public int totalRows = 0;
-    System.Data.DataTable temp_DT;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        // The logger and table are recreated on every request, postbacks included.
+        // The logger is recreated on every request, postbacks included.
         logger = new Log(Server.MapPath(""));
-        temp_DT = new DataTable();
 
         if (!Page.IsPostBack)
         {
@@ -147,7 +145,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
     }
     protected void imgSearch_Click(object sender, ImageClickEventArgs e)
     {
-        LoadInbox(Session["UID"].ToString(), "1001",txtSearch.Text.ToString());
+        LoadInbox(Session["UID"].ToString(), "1001",txtSearch.Text);
         // The label shows page 1 because a fresh bind starts at the first page.
         if (Session["inboxDT"] != null)
         {
@@ -204,18 +202,14 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
             // passed to the preview page.
             messageID = gvInbox.DataKeys[index].Value.ToString();
 
-            string url = String.Format(@"PreviewInbox.aspx");
-
-            Response.Redirect(url);
+            Response.Redirect("PreviewInbox.aspx");
 
 
         }
     }
     protected void btnBack_Click(object sender, EventArgs e)
     {
-        string url = String.Format(@"fxMainMenu.aspx");
-
-        Response.Redirect(url);
+        Response.Redirect("fxMainMenu.aspx");
     }
     protected void btnPreview_Click(object sender, EventArgs e)
     {
@@ -228,7 +222,7 @@ WHERE o.xUserID = @uid AND o.xFolderID = @folderID
          // The message id is the row's data key, read from the bound session table.
          string messageID = gvInbox.DataKeys[gvr.RowIndex].Value.ToString();
 
-        string url = String.Format(@"fxPreviewInbox.aspx?MessageID={0}",messageID.ToString());
+        string url = String.Format(@"fxPreviewInbox.aspx?MessageID={0}",messageID);
 
         Response.Redirect(url);
 

@@ -58,22 +58,19 @@ public partial class fxMainMenu : System.Web.UI.Page
     protected void imgFaxOptions_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         SavePageInfo();
-        String url = String.Format("fxFaxOption.aspx");
-        Response.Redirect(url);
+        Response.Redirect("fxFaxOption.aspx");
     }
 
     protected void imgCoverPages_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         SavePageInfo();
-        String url = String.Format("fxCoverPage.aspx");
-        Response.Redirect(url);
+        Response.Redirect("fxCoverPage.aspx");
     }
 
     protected void imgAddRecp_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
         SavePageInfo();
-        String url = String.Format("fxAddressBook.aspx");
-        Response.Redirect(url);
+        Response.Redirect("fxAddressBook.aspx");
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ public partial class fxPreviewInbox : CommonOSA.BasePage
     {
         this.logger = new Log(Server.MapPath(""));
         messageID = Request.Params["MessageID"].ToString();
-        Session["MessageID"] = messageID.ToString();
+        Session["MessageID"] = messageID;
 
         FXAPI.wfApi objWfServer = new FXAPI.wfApi();
         String theURL = objWfServer.Url;
@@ -61,7 +61,7 @@ public partial class fxPreviewInbox : CommonOSA.BasePage
 
                 if (Convert.ToInt32(txtPageCount.Text) > 0)
                 {
-                    imgPreviewFax.ImageUrl = string.Format("http://{0}/deliveryPage.aspx?id={1}&page={2}&width=300", serverIP, messageID.ToString(), "0");
+                    imgPreviewFax.ImageUrl = string.Format("http://{0}/deliveryPage.aspx?id={1}&page={2}&width=300", serverIP, messageID, "0");
                     lblPage.Text = string.Format("Current Page: {0}/{1}", pageCounter.ToString(), txtPageCount.Text);
                     txtCurrentpage.Text = "1";
                 }
@@ -89,7 +89,7 @@ public partial class fxPreviewInbox : CommonOSA.BasePage
 
     public void LoadImg(string messageID, Int32 counter)
     {
-        imgPreviewFax.ImageUrl = string.Format("http://{0}/deliveryPage.aspx?id={1}&page={2}&width=300", serverIP, messageID.ToString(), counter.ToString());
+        imgPreviewFax.ImageUrl = string.Format("http://{0}/deliveryPage.aspx?id={1}&page={2}&width=300", serverIP, messageID, counter.ToString());
 
         RefreshPageNumber();
     }
@@ -341,18 +341,16 @@ WHERE t.xMessageID  = @id;";
 
     private string ReturnFile(byte[] buffer, string type, string path)
     {
-        byte[] Buffer = buffer;
-       
         Guid theGuid = Guid.NewGuid();
         String filename = theGuid.ToString();
-        String myfullPath = path + "\\" + filename + "." + type.ToString();
+        String myfullPath = path + "\\" + filename + "." + type;
 
         if ( !System.IO.Directory.Exists(path ) )
             System.IO.Directory.CreateDirectory(path);
         using (System.IO.FileStream newFile
                 = new System.IO.FileStream(myfullPath, System.IO.FileMode.CreateNew, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite))
         {
-            newFile.Write(Buffer, 0, Buffer.Length);
+            newFile.Write(buffer, 0, buffer.Length);
             newFile.Flush();
             newFile.Close();
         }
@@ -400,7 +398,7 @@ WHERE t.xMessageID  = @id;";
         path = objWfServer.DownloadMessageByte(messageID.Trim(), 1, "TIF", 0, out newBuffer);
         if (string.IsNullOrEmpty(path))
         {
-            strReturn = this.ReturnFile(newBuffer, "TIF", Server.MapPath("~/doc").ToString());
+            strReturn = this.ReturnFile(newBuffer, "TIF", Server.MapPath("~/doc"));
             this.Label1.Text = "Message retrieve success.";
         }
         else
@@ -429,9 +427,7 @@ WHERE t.xMessageID  = @id;";
     #region btnBack_Click
     protected void btnBack_Click(object sender, EventArgs e)
     {
-        string retUrl = String.Format("fxInbox.aspx");
-
-        Response.Redirect(retUrl);
+        Response.Redirect("fxInbox.aspx");
     }
     #endregion
    

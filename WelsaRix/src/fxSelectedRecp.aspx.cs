@@ -83,12 +83,12 @@ public partial class fxSelectedRecp : System.Web.UI.Page
             if (cb.Checked)
             {
                 PersistRowIndex(container.DataItemIndex);
-                PersistRowContact(value.ToString());
+                PersistRowContact(value);
             }
             else
             {
                 RemoveRowIndex(container.DataItemIndex);
-                RemoveRowContact(value.ToString());
+                RemoveRowContact(value);
             }
 
         }
@@ -121,12 +121,12 @@ public partial class fxSelectedRecp : System.Web.UI.Page
             if (cb.Checked)
             {
                 PersistRowIndex(container.DataItemIndex);
-                PersistRowContact(value.ToString());
+                PersistRowContact(value);
             }
             else
             {
                 RemoveRowIndex(container.DataItemIndex);
-                RemoveRowContact(value.ToString());
+                RemoveRowContact(value);
             }
 
         }

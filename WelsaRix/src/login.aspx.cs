@@ -111,8 +111,7 @@ public partial class login : System.Web.UI.Page
             Session["faxObj"] = fxObj;
 
             // redirect to main page after success login
-            String url = String.Format("fxMainMenu.aspx");
-            Response.Redirect(url);
+            Response.Redirect("fxMainMenu.aspx");
 
         }
         else
@@ -248,11 +247,10 @@ public partial class login : System.Web.UI.Page
             Session["faxObj"] = fxObj;
 
             // redirect to main page after success login
-            String url = String.Format("fxMainMenu.aspx");
             // Only ids above 2000 go to the main menu; ids from 1000 to 2000 return to the login
             // page, which then shows its form instead of signing on again.
             if (login_id > 2000)
-                Response.Redirect(url);
+                Response.Redirect("fxMainMenu.aspx");
             else
             {
                 current_session.SSOloginName = null;

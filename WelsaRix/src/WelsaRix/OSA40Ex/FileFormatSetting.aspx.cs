@@ -118,11 +118,9 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateMonochroColorList()
         {
-            ListItem listItem = new ListItem();
-
             foreach (string item in FileFormatSetting.monochroColorList)
             {
-                listItem = new ListItem(this.prop.GetResourcePropVal(OSAScan.PropName.COLOR_MODE, item), item);
+                ListItem listItem = new ListItem(this.prop.GetResourcePropVal(OSAScan.PropName.COLOR_MODE, item), item);
                 this.id_monochro_color_list.Items.Add(listItem);
             }
 
@@ -234,11 +232,9 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateCompresionRatioPriorityBlackList()
         {
-            ListItem listItem = new ListItem();
-
             foreach (string item in FileFormatSetting.compresionRatioPriorityBlackList)
             {
-                listItem = new ListItem(this.prop.GetResourcePropVal(OSAScan.PropName.COMPRESSION_RATIO, item), item);
+                ListItem listItem = new ListItem(this.prop.GetResourcePropVal(OSAScan.PropName.COMPRESSION_RATIO, item), item);
                 this.id_compression_ratio_priority_black_list.Items.Add(listItem);
             }
 
@@ -262,7 +258,6 @@ namespace WelsaRix.OSA40Ex
         /// </summary>
         private void CreateCompressionRatioList()
         {
-            ListItem listItem = new ListItem();
             string[] compresionRatioList = (string[])this.prop.GetPropList(OSAScan.PropName.COMPRESSION_RATIO.value);
 
             // When the device gives no ratio list, this list stays empty and nothing is selected.
@@ -270,7 +265,7 @@ namespace WelsaRix.OSA40Ex
             {
                 foreach (string item in compresionRatioList)
                 {
-                    listItem = new ListItem(this.prop.GetResourcePropVal(OSAScan.PropName.COMPRESSION_RATIO, item), item);
+                    ListItem listItem = new ListItem(this.prop.GetResourcePropVal(OSAScan.PropName.COMPRESSION_RATIO, item), item);
                     this.id_compression_ratio_list.Items.Add(listItem);
                 }
 
