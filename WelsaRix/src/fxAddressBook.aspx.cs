@@ -239,9 +239,8 @@ public partial class fxAddressBook : System.Web.UI.Page
             // the user pressed Save without pressing Add.
             AddManualRecipient();
         }
-        int checkedItems = 0;
+        int checkedCount = 0;
         ArrayList checked_items = new ArrayList();
-        FXRecipient recp = new FXRecipient();
         List<FXRecipient> AB;
         // Checked IDs are matched against whichever cached book is current. IDs saved while
         // another book was shown only match if the same AddressID exists in this list.
@@ -261,9 +260,9 @@ public partial class fxAddressBook : System.Web.UI.Page
         if (Session["CHECKED_ITEMS"] != null)
         {
             checked_items = Session["CHECKED_ITEMS"] as ArrayList;
-            checkedItems = checked_items.Count;
+            checkedCount = checked_items.Count;
 
-            for (int i = 0; i < checkedItems; i++)
+            for (int i = 0; i < checkedCount; i++)
             {
                 foreach (FXRecipient recipient in AB)
                 {
@@ -442,13 +441,13 @@ public partial class fxAddressBook : System.Web.UI.Page
                 {
                     isRaw = true;
                 }
-                FXRecipient toList = new FXRecipient();
-                toList.RecipientName = sqlDReader.GetValue(0).ToString();
-                toList.RecipientCompany = sqlDReader.GetValue(1).ToString();
-                toList.RecipientFax = sqlDReader.GetValue(2).ToString();
-                toList.IsRaw = isRaw;
-                toList.AddressID = sqlDReader.GetValue(4).ToString();
-                allrecipients.Add(toList);
+                FXRecipient recp = new FXRecipient();
+                recp.RecipientName = sqlDReader.GetValue(0).ToString();
+                recp.RecipientCompany = sqlDReader.GetValue(1).ToString();
+                recp.RecipientFax = sqlDReader.GetValue(2).ToString();
+                recp.IsRaw = isRaw;
+                recp.AddressID = sqlDReader.GetValue(4).ToString();
+                allrecipients.Add(recp);
             }
             sqlDReader.Close();
             sqlCon.Close();
@@ -492,13 +491,13 @@ public partial class fxAddressBook : System.Web.UI.Page
                 {
                     isRaw = true;
                 }
-                FXRecipient toList = new FXRecipient();
-                toList.RecipientName = sqlDReader.GetValue(0).ToString();
-                toList.RecipientCompany = sqlDReader.GetValue(1).ToString();
-                toList.RecipientFax = sqlDReader.GetValue(2).ToString();
-                toList.IsRaw = isRaw;
-                toList.AddressID = sqlDReader.GetValue(4).ToString();
-                recipients.Add(toList);
+                FXRecipient recp = new FXRecipient();
+                recp.RecipientName = sqlDReader.GetValue(0).ToString();
+                recp.RecipientCompany = sqlDReader.GetValue(1).ToString();
+                recp.RecipientFax = sqlDReader.GetValue(2).ToString();
+                recp.IsRaw = isRaw;
+                recp.AddressID = sqlDReader.GetValue(4).ToString();
+                recipients.Add(recp);
             }
             sqlDReader.Close();
             sqlCon.Close();
@@ -551,13 +550,13 @@ public partial class fxAddressBook : System.Web.UI.Page
                 {
                     isRaw = true;
                 }
-                FXRecipient toList = new FXRecipient();
-                toList.RecipientName = sqlDReader.GetValue(0).ToString();
-                toList.RecipientCompany = sqlDReader.GetValue(1).ToString();
-                toList.RecipientFax = sqlDReader.GetValue(2).ToString();
-                toList.IsRaw = isRaw;
-                toList.AddressID = sqlDReader.GetValue(4).ToString();
-                recipients.Add(toList);
+                FXRecipient recp = new FXRecipient();
+                recp.RecipientName = sqlDReader.GetValue(0).ToString();
+                recp.RecipientCompany = sqlDReader.GetValue(1).ToString();
+                recp.RecipientFax = sqlDReader.GetValue(2).ToString();
+                recp.IsRaw = isRaw;
+                recp.AddressID = sqlDReader.GetValue(4).ToString();
+                recipients.Add(recp);
             }
             sqlDReader.Close();
             sqlCon.Close();

@@ -83,10 +83,10 @@ namespace CommonOSA
         {
             // At most 256 pieces; anything after the 255th ';' stays in the last piece. userAgent
             // must not be null here.
-            string[] tmp = userAgent.Split(";".ToCharArray(), 256);
-            foreach (string tmp2 in tmp)
+            string[] pairs = userAgent.Split(";".ToCharArray(), 256);
+            foreach (string pair in pairs)
             {
-                string[] keyValue = tmp2.Split("=".ToCharArray(), 2);
+                string[] keyValue = pair.Split("=".ToCharArray(), 2);
                 // The key must match exactly, case included, after trimming. The first match wins.
                 if (2 == keyValue.Length && keyValue[0].Trim() == key)
                 {
